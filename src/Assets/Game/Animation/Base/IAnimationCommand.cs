@@ -1,0 +1,32 @@
+using System;
+
+namespace Assets.Game.Animation.Base
+{
+    /// <summary>
+    /// For use in animation engine.
+    /// </summary>
+    public interface IAnimationCommand
+    {
+        /// <summary>
+        /// Signifies if animation is started
+        /// </summary>
+        bool IsStarted { get; set; }
+
+        /// <summary>
+        /// Starts animation sequence
+        /// </summary>
+        void StartAnimation();
+
+        /// <summary>
+        /// Updates animation
+        /// </summary>
+        /// <param name="now"></param>
+        /// <returns>Should return true if animation is finished</returns>
+        bool OnAnimationUpdate(DateTime now);
+
+        /// <summary>
+        /// Stop the animation
+        /// </summary>
+        void StopAnimation();
+    }
+}

@@ -1,0 +1,17 @@
+using Assets.Game.Scenes.Play.Contracts;
+using Assets.Game.Enums;
+using Assets.Game.Effects;
+using UnityEngine;
+
+namespace Assets.Game.Scenes.Play.Contracts
+{
+	/// <summary>
+	/// Holds a tile's info, its candy and its label transform together.
+	/// </summary>
+	class TileToAppend
+	{
+		public TileInfo Info;
+		public CandyInfo Candy;
+		public Transform Lable;
+	}
+}
