@@ -68,7 +68,7 @@ namespace Assets.Game.Quests
             var game = Controls.FrameBase.GetFrameFromStack<GameFrame>();
             // Quests are hidden before the level starts so the panel does not cover the game.
             game.HideQuests();
-            game.StartCustomLevel(level, true);
+            game.StartCustomLevel(level, true, false);
         }
 
         public override void Initialize()

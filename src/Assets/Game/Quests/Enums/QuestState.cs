@@ -3,9 +3,10 @@ namespace Assets.Game.Quests.Enums
     public enum QuestState : byte
     {
         /// <summary>
-        /// Completed is zero, so a default QuestState reads as Completed.
+        /// Empty is zero, so a default QuestState reads as Empty.
         /// </summary>
-        Completed = 0,
+        Empty = 0,
+        Completed = 2,
         Accepted = 1
     }
 }

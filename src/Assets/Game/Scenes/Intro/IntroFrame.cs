@@ -6,7 +6,6 @@ using Assets.Game.Controls;
 using Assets.Game.Enums;
 using Assets.Game.Tools;
 using UnityEngine;
-using UnityEngine.SocialPlatforms.Impl;
 using UnityEngine.UI;
 using Assets.Game.Scenes.Intro.Controls;
 using Assets.Game.Scenes.Intro.SubFrames;

@@ -1,8 +1,6 @@
 using System;
-using Assets.Game.Controls.LevelBuilder;
 using Assets.Game.Controls;
 using Assets.Game.Contracts;
-using Assets.Game.Controls.QuestBase;
 using Assets.Game.Enums;
 using Assets.Game.Quests;
 using Assets.Game.Quests.Enums;
@@ -13,7 +11,6 @@ using Assets.Game.Scenes.Play.Controls;
 using Assets.Game.Scenes.Play.Enums;
 using Assets.Game.Scenes.Play.SubFrames;
 using Assets.Game.Tools;
-using Assets.Game.Tools.GameConstants;
 using UnityEngine;
 using UnityEngine.UI;
 using GameObject = UnityEngine.GameObject;

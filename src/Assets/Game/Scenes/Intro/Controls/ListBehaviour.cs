@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Game.Behaviours;
 using Assets.Game.Contracts;
-using Assets.Game.Contracts.Profile;
 using Assets.Game.Enums;
 using Assets.Game.Quests.Enums;
 using Assets.Game.Scenes.Play.Controls;
 using Assets.Game.Tools;
-using Assets.Game.Tools.Events;
 using UnityEngine;
 
 namespace Assets.Game.Scenes.Intro.Controls

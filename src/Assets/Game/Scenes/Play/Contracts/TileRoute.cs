@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 
 using Assets.Game.Contracts;
-using Assets.Game.Effects;
 using Assets.Game.Enums;
 
 using Assets.Game.Scenes.Play.Controls;
-using Assets.Game.Classes;
-using Assets.Game.Utilities;
 
 using UnityEngine;
 

@@ -1,11 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Assets.Game.Classes;
 using Assets.Game.Contracts;
-using Assets.Game.Effects;
 using Assets.Game.Enums;
-using Assets.Game.Utilities;
-using Assets.Game.Providers;
 
 namespace Assets.Game.Scenes.Play.Contracts
 {

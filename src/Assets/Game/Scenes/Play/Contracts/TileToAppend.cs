@@ -1,6 +1,5 @@
 using Assets.Game.Scenes.Play.Contracts;
 using Assets.Game.Enums;
-using Assets.Game.Effects;
 using UnityEngine;
 
 namespace Assets.Game.Scenes.Play.Contracts

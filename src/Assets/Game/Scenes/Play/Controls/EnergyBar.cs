@@ -16,7 +16,7 @@ namespace Assets.Game.Scenes.Play.Controls
         private static readonly Color ActiveColor = Color.white;
         private static readonly Color NotActiveColor = ColorHelper.FromRGB(158, 91, 17, 166);
 
-        private EnergyInfo _energy = null;
+        private EnergyInfo _energy;
         private ObscuredInt _currentMoveCount;
         private ObscuredInt _energyOffset = (ObscuredInt)0;
 

@@ -67,7 +67,7 @@ namespace Assets.Game.Scenes.Play.SubFrames
             // quests to the top.
             foreach (var quest in gamePlayQuests)
             {
-                if (quest.Type == QuestType.Level || quest.Type == QuestType.RateUs)
+                if (quest.Type == QuestType.LevelOfTheDay || quest.Type == QuestType.RateUs)
                 {
                     quests.Add(quest);
                 }
@@ -75,7 +75,7 @@ namespace Assets.Game.Scenes.Play.SubFrames
 
             foreach (var quest in gamePlayQuests)
             {
-                if (quest.Type != QuestType.Level && quest.Type != QuestType.RateUs)
+                if (quest.Type != QuestType.LevelOfTheDay && quest.Type != QuestType.RateUs)
                 {
                     quests.Add(quest);
                 }
