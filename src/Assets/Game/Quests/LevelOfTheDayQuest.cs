@@ -65,7 +65,7 @@ namespace Assets.Game.Quests
         {
             // Index picks the bonus level, so each quest instance plays its own level.
             var level = WorldHelper.GetBonusLevel((int)Index);
-            var game = Controls.FrameBase.GetFrameFromStack<GameFrame>();
+            var game = Game.Controls.FrameBase.GetFrameFromStack<GameFrame>();
             // Quests are hidden before the level starts so the panel does not cover the game.
             game.HideQuests();
             game.StartCustomLevel(level, true, false);

@@ -1,5 +1,6 @@
 using System;
 using Assets.Game.Behaviours;
+using Assets.Game.Controls;
 using Assets.Game.Enums;
 using Assets.Game.Scenes.Play.Enums;
 using Assets.Game.Tools;

@@ -47,7 +47,7 @@ namespace Assets.Game.Scenes.Play.SubFrames
 
         public override void Activate()
         {
-            GooglePlayAnalitics.ShowView(Enums.ViewType.Hearts);
+            GooglePlayAnalitics.ShowView(Game.Enums.ViewType.Hearts);
         }
 
         public override void OnEvent(string eventName)

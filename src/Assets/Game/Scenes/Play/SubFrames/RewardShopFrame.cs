@@ -34,7 +34,7 @@ namespace Assets.Game.Scenes.Play.SubFrames
 
         public override void Activate()
         {
-            GooglePlayAnalitics.ShowView(Enums.ViewType.InnerStore);
+            GooglePlayAnalitics.ShowView(Game.Enums.ViewType.InnerStore);
         }
 
         public override void OnEvent(string eventName)

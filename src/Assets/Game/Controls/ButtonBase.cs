@@ -1,0 +1,9 @@
+namespace Assets.Game.Controls
+{
+    /// <summary>
+    /// Base of the map buttons.
+    /// </summary>
+    public class ButtonBase : WidgetBase
+    {
+    }
+}

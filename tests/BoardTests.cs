@@ -1,0 +1,201 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Assets.Game.Controls;
+using Assets.Game.Enums;
+using Assets.Game.Scenes.Play;
+using Assets.Game.Scenes.Play.Animation;
+using Assets.Game.Scenes.Play.Contracts;
+using Assets.Game.Scenes.Play.Controls;
+using Assets.Game.Tools;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class BoardTests
+{
+    private static DateTime _now = DateTime.Now;
+
+    public BoardTests()
+    {
+        Application.persistentDataPath = Directory.CreateTempSubdirectory("board").FullName;
+        EngineHost.Reset();
+        FrameEventSystem.Animation.Dispose();
+        GamePrefs.Levels.RemoveCurrentState(0, true);
+    }
+
+    [Fact]
+    public void SwipedCandyStepsIntoTheFieldThreeInALinePopAndUndoPutsThemBack()
+    {
+        var grid = BuildGrid();
+        var level = WorldHelper.GetLevel(0);
+        grid.OnStartGame(level, null, false, false);
+        var tile = grid.Tiles[4, 0];
+        Assert.Equal("0x4", tile.name);
+
+        // A swipe starting on the tile's screen point finds this tile in the grid's coordinates.
+        var point = GameConstants.Vectors.ConvertToTransformPosition(grid.GetComponent<RectTransform>(), tile.transform.position);
+        Assert.Same(tile, grid.Tiles.Cast<PlaygroundTile>().Single(t => t.IsBoxCollide(point)));
+        Assert.True(grid.GetRoute(tile, CandyDirection.Bottom).IsEmpty);
+        Assert.True(grid.GetRoute(grid.Tiles[1, 3], CandyDirection.Right).IsEmpty);
+        Assert.True(grid.GetRoute(grid.Tiles[0, 0], CandyDirection.Top).IsEmpty);
+
+        Play(grid, tile, CandyDirection.Top);
+        Assert.Equal(CandyType.Field, tile.Candy.Type);
+        Assert.Equal(CandyType.Type1, grid.Tiles[4, 1].Candy.Type);
+        Play(grid, grid.Tiles[4, 1], CandyDirection.Top);
+        Play(grid, grid.Tiles[4, 2], CandyDirection.Top);
+        Assert.All(new[] { 2, 3, 4 }, column => Assert.Equal(CandyType.Field, grid.Tiles[column, 3].Candy.Type));
+        Assert.False(grid.Tiles[2, 3].transform.Find("Candy").gameObject.activeSelf);
+        Assert.Equal(1, grid.MoveBar.MovesCount);
+        Assert.False(grid.IsEnded);
+
+        grid.Undo();
+        RunAnimations();
+        Assert.Equal(CandyType.Type1, grid.Tiles[2, 3].Candy.Type);
+        Assert.Equal(CandyType.Type1, grid.Tiles[3, 3].Candy.Type);
+        Assert.Equal(CandyType.Type1, grid.Tiles[4, 2].Candy.Type);
+        Assert.Equal(CandyType.Field, grid.Tiles[4, 3].Candy.Type);
+        Assert.Equal(2, grid.MoveBar.MovesCount);
+        Assert.Equal(2, grid.Moves.Length);
+    }
+
+    [Fact]
+    public void EveryShippedLevelsSolutionReplayedAsTheHintWinsWithThreeStars()
+    {
+        var grid = BuildGrid();
+        var levels = Enumerable.Range(0, 32).Select(WorldHelper.GetLevel)
+            .Concat(Enumerable.Range(0, 4).Select(WorldHelper.GetBonusLevel)).ToList();
+        foreach (var level in levels)
+        {
+            grid.OnStartGame(level, null, false, false);
+            grid.StartSampleGame();
+            RunAnimations();
+            Assert.True(grid.IsEnded, "level " + level.Number);
+            Assert.Equal(3, grid.GetStarsCount);
+            Assert.Equal(level.Solution.Count, grid.Moves.Length);
+        }
+        Assert.Equal(levels.Count, levels.Select(l => l.Number).Distinct().Count());
+        Assert.Contains("32", Assert.ThrowsAny<ArgumentException>(() => WorldHelper.GetLevel(32)).Message);
+    }
+
+    [Fact]
+    public void TutorialFingerShowsEachMoveOfLevels0_5_15_30AndTheyWinWithThreeStars()
+    {
+        var grid = BuildGrid();
+        var frame = new GameObject("GameFrame", typeof(RectTransform)).AddComponent<GameFrame>();
+        var finger = Child(frame.gameObject, "Finger").AddComponent<Finger>();
+        Child(finger.gameObject, "Arrow");
+        Child(finger.gameObject, "FingerImage").AddComponent<Image>();
+        frame.TutorialFinger = finger;
+        GamePrefs.Levels.SelectedLevel = 0;
+        EngineHost.RunFrame();
+        var arrowAngles = new Dictionary<CandyDirection, double>
+        {
+            { CandyDirection.Right, 0 }, { CandyDirection.Top, 90 }, { CandyDirection.Left, 180 }, { CandyDirection.Bottom, 270 }
+        };
+
+        foreach (var index in new[] { 0, 5, 15, 30 })
+        {
+            GamePrefs.Levels.SelectedLevel = index;
+            var level = WorldHelper.GetLevel(index);
+            grid.OnStartGame(level, null, false, false);
+            frame.PrepareFinger();
+            foreach (var step in level.Solution)
+            {
+                var tile = grid.GetTile(step.Key);
+                Assert.Equal(tile.RectTransform.anchoredPosition, finger.GetComponent<RectTransform>().anchoredPosition);
+                Assert.Equal(arrowAngles[step.Value], Math.Round(finger.transform.Find("Arrow").eulerAngles.z + 360) % 360);
+                var route = frame.ShowFinger(tile, step.Value, grid.GetRoute(tile, step.Value));
+                Assert.NotNull(route);
+                grid.Move(route);
+                RunAnimations();
+            }
+            Assert.True(grid.IsEnded, "level " + index);
+            Assert.Equal(3, grid.GetStarsCount);
+        }
+    }
+
+    [Fact]
+    public void SavedGameResumesWithItsBoardMovesAndUndo()
+    {
+        var grid = BuildGrid();
+        var level = WorldHelper.GetLevel(1);
+        grid.OnStartGame(level, null, false, false);
+        foreach (var step in level.Solution.Take(2))
+        {
+            Play(grid, grid.GetTile(step.Key), step.Value);
+        }
+        Assert.Contains(grid.Moves, m => m.AlsoPopped.Length == 3);
+        var board = Board(grid);
+        grid.SaveState();
+
+        var resumed = BuildGrid();
+        resumed.OnStartGame(level, GamePrefs.Levels.CurrentState, false, false);
+        Assert.Equal(board, Board(resumed));
+        Assert.Equal(level.Moves - 2, resumed.MoveBar.MovesCount);
+        resumed.Undo();
+        RunAnimations();
+        resumed.Undo();
+        RunAnimations();
+        Assert.Equal(level.Board.Cast<CandyType>(), Board(resumed));
+        Assert.False(resumed.IsUndoable);
+    }
+
+    [Fact]
+    public void ExpandNumberGivesEveryWayToSplitANumberIntoPartsInRange()
+    {
+        var ways = MathHelper.ExpandNumber(9, 3, 7).Select(w => string.Join("+", w));
+        Assert.Equal(new[] { "6+3", "5+4", "3+3+3" }, ways);
+        Assert.Empty(MathHelper.ExpandNumber(2, 3, 7));
+    }
+
+    private static PlaygroundGrid BuildGrid()
+    {
+        var gridObject = new GameObject("Grid", typeof(RectTransform));
+        gridObject.GetComponent<RectTransform>().sizeDelta = new Vector2(700, 800);
+        var grid = gridObject.AddComponent<PlaygroundGrid>();
+        grid.MoveBar = Child(gridObject, "MoveBar").AddComponent<EnergyBar>();
+        Child(Child(grid.MoveBar.gameObject, "Moves"), "Count").AddComponent<Text>();
+        var stars = Child(grid.MoveBar.gameObject, "Stars");
+        for (int i = 1; i < 4; i++)
+        {
+            Child(stars, "Star_" + i).AddComponent<Image>();
+        }
+        grid.MoveAnimation = Child(gridObject, "MoveAnimation").AddComponent<CandyMoveAnimation>();
+        grid.PopAnimation = Child(gridObject, "PopAnimation").AddComponent<CandyPopAnimation>();
+        grid.SampleAnimation = Child(gridObject, "SampleAnimation").AddComponent<SampleGameAnimation>();
+        return grid;
+    }
+
+    private static GameObject Child(GameObject parent, string name)
+    {
+        var child = new GameObject(name, typeof(RectTransform));
+        child.transform.SetParent(parent.transform, false);
+        return child;
+    }
+
+    private static void Play(PlaygroundGrid grid, PlaygroundTile tile, CandyDirection direction)
+    {
+        grid.Move(grid.GetRoute(tile, direction));
+        RunAnimations();
+    }
+
+    /// <summary>
+    /// Runs the shared animations to their end, as FrameEventSystem does each frame.
+    /// </summary>
+    private static void RunAnimations()
+    {
+        for (int i = 0; i < 10000 && FrameEventSystem.Animation.IsStarted; i++)
+        {
+            _now = _now.AddMilliseconds(20);
+            FrameEventSystem.Animation.OnAnimationUpdate(_now);
+        }
+    }
+
+    private static IEnumerable<CandyType> Board(PlaygroundGrid grid)
+    {
+        return grid.Tiles.Cast<PlaygroundTile>().Select(t => t.Candy.Type).ToArray();
+    }
+}
