@@ -74,19 +74,21 @@ namespace Example
                     var slider = Find<Slider>(arg, 0);
                     if (slider == null || words.Length < 3 || !float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
                     {
-                        _out.WriteLine("usage: slide <path> <value>, on an active slider");
+                        if (slider != null)
+                        {
+                            _out.WriteLine("usage: slide <path> <value>");
+                        }
                         return true;
                     }
                     HostInput.Pending = () => slider.value = value;
                     break;
                 case "type":
                     var field = Find<InputField>(arg, 0);
-                    if (field == null || words.Length < 3)
+                    if (field == null)
                     {
-                        _out.WriteLine("usage: type <path> <text>, on an active input field");
                         return true;
                     }
-                    HostInput.Pending = () => field.text = words[2];
+                    HostInput.Pending = () => field.text = string.Join(" ", words.Skip(2));
                     break;
                 case "back":
                     Input.PressKey(KeyCode.Escape);

@@ -99,7 +99,7 @@ namespace Example
             Shop(canvas);
             Settings(canvas);
             Help(canvas);
-            Frame<LoadingPanelFrame>(canvas, "LoadingPanelFrame");
+            Label(Frame<LoadingPanelFrame>(canvas, "LoadingPanelFrame").transform, "LoadingLabel", 0, 0);
             Open(canvas);
         }
 
@@ -111,22 +111,18 @@ namespace Example
         {
             var canvas = Canvas();
 
-            // The finger is a frame too; standing before GameFrame it is shown first at load, so
-            // GameFrame ends on top of the stack and takes the swipes. It lies over the grid, in
-            // the grid's coordinates, because Finger.Set copies a tile's position.
-            var finger = Node(Node(canvas, "FingerLayer", 0, GridY, GridSize, GridSize).transform, "Finger", 0, 0, 100, 100).AddComponent<Finger>();
-            Picture(finger.transform, "FingerImage", 0, -50, 60, 80);
-            Picture(finger.transform, "Arrow", 0, 0, 60, 30);
-
             var game = Frame<GameFrame>(canvas, "GameFrame", true);
             var g = game.transform;
-            game.TutorialFinger = finger;
             var gridObject = Node(g, "Grid", 0, GridY, GridSize, GridSize);
             game.Grid = gridObject.AddComponent<PlaygroundGrid>();
             game.Grid.MoveAnimation = gridObject.AddComponent<CandyMoveAnimation>();
             game.Grid.PopAnimation = gridObject.AddComponent<CandyPopAnimation>();
             game.Grid.SampleAnimation = gridObject.AddComponent<SampleGameAnimation>();
             game.Grid.Shadow = Node(gridObject.transform, "Shadow", 0, 0, GridSize, GridSize).transform;
+            // In the grid's coordinates, because Finger.Set copies a tile's position.
+            game.TutorialFinger = Node(gridObject.transform, "Finger", 0, 0, 100, 100).AddComponent<Finger>();
+            Picture(game.TutorialFinger.transform, "FingerImage", 0, -50, 60, 80);
+            Picture(game.TutorialFinger.transform, "Arrow", 0, 0, 60, 30);
 
             var top = Node(g, "TopMenu", 0, 540, Width, 180).transform;
             Count(Press(top, "UndoButton", -270, 0, null, 120), RewardType.Undo);
@@ -226,7 +222,7 @@ namespace Example
             Shop(canvas);
             Settings(canvas);
             Help(canvas);
-            Frame<LoadingPanelFrame>(canvas, "LoadingPanelFrame");
+            Label(Frame<LoadingPanelFrame>(canvas, "LoadingPanelFrame").transform, "LoadingLabel", 0, 0);
             Open(canvas);
         }
 

@@ -8,7 +8,7 @@ using UnityEngine;
 namespace Assets.Game.Controls
 {
     /// <summary>
-    /// One in each scene: shows the frames that are active when the scene loads, runs the shared
+    /// One in each scene: shows the outermost frames that are active when the scene loads, runs the shared
     /// animations, and turns the Back key, taps and slides into calls on the frames.
     /// </summary>
     public class FrameEventSystem : MonoBehaviour
@@ -32,7 +32,10 @@ namespace Assets.Game.Controls
 
         private void Start()
         {
-            _framesToShow = FrameBase.SceneFrames.Where(f => f.gameObject.activeInHierarchy).ToArray();
+            // A frame inside another frame is a part of it, shown by its code when needed.
+            _framesToShow = FrameBase.SceneFrames
+                .Where(f => f.gameObject.activeInHierarchy && (f.transform.parent == null || f.transform.parent.GetComponentInParent<FrameBase>() == null))
+                .ToArray();
         }
 
         private void Update()
@@ -41,7 +44,7 @@ namespace Assets.Game.Controls
             {
                 var frames = _framesToShow;
                 _framesToShow = null;
-                foreach (var frame in frames)
+                foreach (var frame in frames.Where(f => f != null && f.gameObject.activeInHierarchy))
                 {
                     frame.Show();
                 }
