@@ -19,9 +19,7 @@ public class BoardTests
 
     public BoardTests()
     {
-        Application.persistentDataPath = Directory.CreateTempSubdirectory("board").FullName;
-        EngineHost.Reset();
-        FrameEventSystem.Animation.Dispose();
+        TestGame.Fresh("board");
         GamePrefs.Levels.RemoveCurrentState(0, true);
     }
 

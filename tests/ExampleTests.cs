@@ -19,8 +19,7 @@ public class ExampleTests
 {
     public ExampleTests()
     {
-        Application.persistentDataPath = Directory.CreateTempSubdirectory("example").FullName;
-        EngineHost.Reset();
+        TestGame.Fresh("example");
     }
 
     private static void Frames(int count, float deltaTime)
@@ -34,8 +33,6 @@ public class ExampleTests
     [Fact]
     public void StartPlaysLevelOneAndTheNextToTheWinFrame()
     {
-        // A fresh start reads the language from the fresh prefs.
-        Language.OnLanguageChanged();
         Scenes.Register();
         var output = new StringWriter();
         var player = new Player(output) { SettleSeconds = 0.7 };

@@ -31,8 +31,7 @@ public class FrameTests
 
     public FrameTests()
     {
-        Application.persistentDataPath = Directory.CreateTempSubdirectory("frames").FullName;
-        EngineHost.Reset();
+        TestGame.Fresh("frames");
         Application.RegisterScene("Frames", () =>
         {
             new GameObject("EventSystem").AddComponent<FrameEventSystem>();

@@ -14,11 +14,7 @@ public class QuestsTests
 {
     public QuestsTests()
     {
-        Application.persistentDataPath = Directory.CreateTempSubdirectory("quests").FullName;
-        EngineHost.Reset();
-        GamePrefs.User.ChangeCurrentLanguage(SystemLanguage.English);
-        Language.OnLanguageChanged();
-        GamePrefs.Quest.Quests.Clear();
+        TestGame.Fresh("quests");
     }
 
     [Fact]

@@ -24,11 +24,7 @@ public class ToolsTests
 
     public ToolsTests()
     {
-        Application.persistentDataPath = Directory.CreateTempSubdirectory("tools").FullName;
-        EngineHost.Reset();
-        GamePrefs.User.ChangeCurrentLanguage(SystemLanguage.English);
-        Language.OnLanguageChanged();
-        GamePrefs.Quest.Quests.Clear();
+        TestGame.Fresh("tools");
     }
 
     [Fact]
