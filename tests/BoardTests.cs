@@ -63,7 +63,7 @@ public class BoardTests
     public void EveryShippedLevelsSolutionReplayedAsTheHintWinsWithThreeStars()
     {
         var grid = BuildGrid();
-        var levels = Enumerable.Range(0, 32).Select(WorldHelper.GetLevel)
+        var levels = Enumerable.Range(0, GamePrefs.Levels.LevelCount).Select(WorldHelper.GetLevel)
             .Concat(Enumerable.Range(0, 4).Select(WorldHelper.GetBonusLevel)).ToList();
         foreach (var level in levels)
         {
@@ -75,7 +75,7 @@ public class BoardTests
             Assert.Equal(level.Solution.Count, grid.Moves.Length);
         }
         Assert.Equal(levels.Count, levels.Select(l => l.Number).Distinct().Count());
-        Assert.Contains("32", Assert.ThrowsAny<ArgumentException>(() => WorldHelper.GetLevel(32)).Message);
+        Assert.Contains("445", Assert.ThrowsAny<ArgumentException>(() => WorldHelper.GetLevel(GamePrefs.Levels.LevelCount)).Message);
     }
 
     [Fact]
