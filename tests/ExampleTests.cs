@@ -33,28 +33,20 @@ public class ExampleTests
     [Fact]
     public void StartPlaysLevelOneAndTheNextToTheWinFrame()
     {
-        Scenes.Register();
-        var output = new StringWriter();
-        var player = new Player(output) { SettleSeconds = 0.7 };
-        player.Start();
+        var game = new StartedGame("example");
         Assert.IsType<Assets.Game.Scenes.Intro.IntroFrame>(FrameBase.TopFrame);
 
         // Level 1 is the tutorial: its win opens the end-tutor menu, whose quest button leads on.
-        foreach (var line in new[]
-        {
+        var output = game.Run(
             "press StartPlayButton", "press PlayButton",
             "swipe 0x4 up", "swipe 1x4 up", "swipe 2x4 up", "swipe 3x1 left",
             "press EndTutorMenu/QuestsButton", "back",
-            "swipe 3x3 right", "swipe 2x3 right", "swipe 0x2 left", "swipe 0x1 up"
-        })
-        {
-            Assert.True(player.Execute(line), line);
-        }
+            "swipe 3x3 right", "swipe 2x3 right", "swipe 0x2 left", "swipe 0x1 up");
 
         Assert.IsType<WinFrame>(FrameBase.TopFrame);
         Assert.Equal(3, GamePrefs.Levels.GetStars(0));
         Assert.Equal(3, GamePrefs.Levels.GetStars(1));
-        Assert.Contains("Frame/Description: LEVEL 2 COMPLETED", output.ToString());
+        Assert.Contains("Frame/Description: LEVEL 2 COMPLETED", output);
     }
 
     [Fact]

@@ -23,3 +23,34 @@ public static class TestGame
         GamePrefs.Quest.Quests.Clear();
     }
 }
+
+/// <summary>
+/// The game as the start joins it: example/'s scenes and player on the level map of a fresh
+/// game, taking the player's commands.
+/// </summary>
+public class StartedGame
+{
+    public readonly StringWriter Output = new StringWriter();
+    public readonly Example.Player Player;
+
+    public StartedGame(string name)
+    {
+        TestGame.Fresh(name);
+        Example.Scenes.Register();
+        Player = new Example.Player(Output) { SettleSeconds = 0.7 };
+        Player.Start();
+    }
+
+    /// <summary>
+    /// Runs the commands, each of which must leave the game running, and gives what they printed.
+    /// </summary>
+    public string Run(params string[] lines)
+    {
+        var start = Output.GetStringBuilder().Length;
+        foreach (var line in lines)
+        {
+            Assert.True(Player.Execute(line), line);
+        }
+        return Output.ToString().Substring(start);
+    }
+}
