@@ -1,22 +1,11 @@
 // Stand-in for the Android native plug-in's Google Analytics tracker: each view and event is
-// logged and kept in a list.
-using System.Collections.Generic;
+// logged.
 using UnityEngine;
 
 public class AndroidGoogleAnalytics : SA_Singleton<AndroidGoogleAnalytics>
 {
-    private static readonly List<string> SentHits = new List<string>();
-
-    public static IReadOnlyList<string> Hits
-    {
-        get { return SentHits; }
-    }
-
-    public bool IsTracking { get; private set; }
-
     public void StartTracking()
     {
-        IsTracking = true;
         Debug.Log("Analytics: tracking started");
     }
 
@@ -37,7 +26,6 @@ public class AndroidGoogleAnalytics : SA_Singleton<AndroidGoogleAnalytics>
 
     private void Send(string hit)
     {
-        SentHits.Add(hit);
         Debug.Log("Analytics: " + hit);
     }
 }

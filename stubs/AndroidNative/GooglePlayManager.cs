@@ -11,16 +11,6 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 
     public static event Action<GP_GamesResult> ActionScoreSubmited;
 
-    public static IReadOnlyCollection<string> UnlockedAchievements
-    {
-        get { return Unlocked; }
-    }
-
-    public static IReadOnlyDictionary<string, long> Scores
-    {
-        get { return BestScores; }
-    }
-
     public void UnlockAchievementById(string achievementId)
     {
         if (!GooglePlayConnection.IsConnected)

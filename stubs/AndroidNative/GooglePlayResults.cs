@@ -13,11 +13,6 @@ public class GooglePlayResult
 
     public bool isSuccess { get; private set; }
 
-    public bool isFailure
-    {
-        get { return !isSuccess; }
-    }
-
     public string message { get; private set; }
 }
 

@@ -1,5 +1,5 @@
 // Stand-in for the Android native plug-in's Facebook wrapper: init and login succeed at once,
-// an invite completes with the friends the host names (InvitedFriends), a feed post succeeds.
+// an invite completes with the friends the host names (InvitedFriends), a feed post is logged.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,47 +20,23 @@ public class FBResult
 
 public class FBAppRequestResult : FBResult
 {
-    public FBAppRequestResult(bool isSucceeded, string error, string requestId, List<string> recipients)
+    public FBAppRequestResult(bool isSucceeded, string error, List<string> recipients)
         : base(isSucceeded, error)
     {
-        RequestId = requestId;
         Recipients = recipients;
     }
-
-    public string RequestId { get; private set; }
 
     public List<string> Recipients { get; private set; }
 }
 
-public class FBPostResult : FBResult
-{
-    public FBPostResult(bool isSucceeded, string error, string postId)
-        : base(isSucceeded, error)
-    {
-        PostId = postId;
-    }
-
-    public string PostId { get; private set; }
-}
-
 public class SPFacebook : SA_Singleton<SPFacebook>
 {
-    private static readonly List<string> SentPosts = new List<string>();
-    private static int _lastId;
-
     // Host extra: the friend ids the player ticks in the next invite dialog; none means the
     // player closes it.
     public static List<string> InvitedFriends = new List<string>();
 
-    public static IReadOnlyList<string> Posts
-    {
-        get { return SentPosts; }
-    }
-
-    public event Action OnInitCompleteAction;
     public event Action<FBResult> OnAuthCompleteAction;
     public event Action<FBAppRequestResult> OnAppRequestCompleteAction;
-    public event Action<FBPostResult> OnPostingCompleteAction;
 
     public bool IsInited { get; private set; }
 
@@ -70,7 +46,6 @@ public class SPFacebook : SA_Singleton<SPFacebook>
     {
         IsInited = true;
         Debug.Log("Facebook: initialized");
-        OnInitCompleteAction?.Invoke();
     }
 
     public void Login(params string[] scopes)
@@ -89,7 +64,7 @@ public class SPFacebook : SA_Singleton<SPFacebook>
     {
         if (!IsLoggedIn)
         {
-            OnAppRequestCompleteAction?.Invoke(new FBAppRequestResult(false, "Not logged in", null, new List<string>()));
+            OnAppRequestCompleteAction?.Invoke(new FBAppRequestResult(false, "Not logged in", new List<string>()));
             return;
         }
 
@@ -98,11 +73,11 @@ public class SPFacebook : SA_Singleton<SPFacebook>
         Debug.Log("Facebook invite \"" + title + "\": " + message + " -> " + (recipients.Count == 0 ? "cancelled" : string.Join(", ", recipients)));
         if (recipients.Count == 0)
         {
-            OnAppRequestCompleteAction?.Invoke(new FBAppRequestResult(false, "Cancelled", null, recipients));
+            OnAppRequestCompleteAction?.Invoke(new FBAppRequestResult(false, "Cancelled", recipients));
             return;
         }
 
-        OnAppRequestCompleteAction?.Invoke(new FBAppRequestResult(true, null, "request_" + (++_lastId), recipients));
+        OnAppRequestCompleteAction?.Invoke(new FBAppRequestResult(true, null, recipients));
     }
 
     // Logs in first when needed, then posts to the feed.
@@ -113,9 +88,6 @@ public class SPFacebook : SA_Singleton<SPFacebook>
             Login();
         }
 
-        var post = linkName + " | " + linkCaption + " | " + linkDescription + " | " + link;
-        SentPosts.Add(post);
-        Debug.Log("Facebook post: " + post);
-        OnPostingCompleteAction?.Invoke(new FBPostResult(true, null, "post_" + (++_lastId)));
+        Debug.Log("Facebook post: " + linkName + " | " + linkCaption + " | " + linkDescription + " | " + link);
     }
 }

@@ -1,5 +1,6 @@
-// Stand-in for the SmoothMoves bone animation plug-in: BoneAnimation plays a named clip for the
-// clip's length (advanced by UnityEngine.Time), swaps materials and tints bones.
+// Stand-in for the SmoothMoves bone animation plug-in: BoneAnimation plays a named clip for one
+// second, the length of every blank clip here (advanced by UnityEngine.Time), swaps materials and
+// tints bones.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -7,20 +8,7 @@ namespace SmoothMoves
 {
     public class BoneAnimation : MonoBehaviour
     {
-        private const float UnknownClipLength = 0.5f;
-
-        // Clip lengths in seconds and whether the clip loops; candy clips are named after
-        // CandyAnimationType members.
-        private static readonly Dictionary<string, (float Length, bool Loop)> Clips = new Dictionary<string, (float, bool)>
-        {
-            { "Stand", (1.0f, false) },
-            { "Look", (1.2f, false) },
-            { "Wink", (0.8f, false) },
-            { "Reel", (1.0f, false) },
-            { "Shake", (0.8f, false) },
-            { "Jamp", (0.6f, false) },
-            { "Blast", (0.5f, false) },
-        };
+        private const float ClipLength = 1f;
 
         public string mDefaultAnimationName;
         public Material[] mMaterials = new Material[0];
@@ -29,8 +17,6 @@ namespace SmoothMoves
         private readonly Dictionary<string, Color> _boneColors = new Dictionary<string, Color>();
         private string _clip;
         private float _time;
-        private float _length;
-        private bool _loop;
 
         public bool isPlaying
         {
@@ -61,16 +47,8 @@ namespace SmoothMoves
                 return;
             }
 
-            (float Length, bool Loop) clip;
-            if (!Clips.TryGetValue(animationName, out clip))
-            {
-                clip = (UnknownClipLength, false);
-            }
-
             _clip = animationName;
             _time = 0f;
-            _length = clip.Length;
-            _loop = clip.Loop;
         }
 
         public void Update()
@@ -81,16 +59,9 @@ namespace SmoothMoves
             }
 
             _time += Time.deltaTime;
-            if (_time >= _length)
+            if (_time >= ClipLength)
             {
-                if (_loop)
-                {
-                    _time %= _length;
-                }
-                else
-                {
-                    _clip = null;
-                }
+                _clip = null;
             }
         }
 

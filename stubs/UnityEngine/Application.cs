@@ -35,16 +35,9 @@ namespace UnityEngine
 
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 
-        public static bool isEditor
-        {
-            get { return false; }
-        }
-
         public static string loadedLevelName { get; internal set; } = string.Empty;
 
-        // Host extras.
-        public static string LastOpenedURL { get; internal set; }
-
+        // Host extra.
         public static bool IsQuitRequested { get; internal set; }
 
         public static void RegisterScene(string name, Action setup)
@@ -72,7 +65,6 @@ namespace UnityEngine
         public static void OpenURL(string url)
         {
             Debug.Log("OpenURL: " + url);
-            LastOpenedURL = url;
         }
 
         public static void Quit()
@@ -153,26 +145,15 @@ namespace UnityEngine
         private static bool _mouseUp;
         private static readonly HashSet<KeyCode> PressedKeys = new HashSet<KeyCode>();
         private static HashSet<KeyCode> _keysInFrame = new HashSet<KeyCode>();
-        private static HashSet<KeyCode> _keysInLastFrame = new HashSet<KeyCode>();
 
         public static Vector3 mousePosition
         {
             get { return _mousePosition; }
         }
 
-        public static int touchCount
-        {
-            get { return 0; }
-        }
-
         public static bool GetMouseButtonDown(int button)
         {
             return button == 0 && _mouseDown;
-        }
-
-        public static bool GetMouseButton(int button)
-        {
-            return button == 0 && _pressedInFrame;
         }
 
         public static bool GetMouseButtonUp(int button)
@@ -183,16 +164,6 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key)
         {
             return _keysInFrame.Contains(key);
-        }
-
-        public static bool GetKey(KeyCode key)
-        {
-            return _keysInFrame.Contains(key);
-        }
-
-        public static bool GetKeyUp(KeyCode key)
-        {
-            return _keysInLastFrame.Contains(key) && !_keysInFrame.Contains(key);
         }
 
         // Host extras.
@@ -212,7 +183,6 @@ namespace UnityEngine
             _mouseDown = _pressed && !_pressedInFrame;
             _mouseUp = !_pressed && _pressedInFrame;
             _pressedInFrame = _pressed;
-            _keysInLastFrame = _keysInFrame;
             _keysInFrame = new HashSet<KeyCode>(PressedKeys);
             PressedKeys.Clear();
         }
@@ -223,7 +193,6 @@ namespace UnityEngine
             _pressed = _pressedInFrame = _mouseDown = _mouseUp = false;
             PressedKeys.Clear();
             _keysInFrame.Clear();
-            _keysInLastFrame.Clear();
         }
     }
 }

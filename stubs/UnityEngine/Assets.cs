@@ -28,11 +28,6 @@ namespace UnityEngine
             }
         }
 
-        public byte[] bytes
-        {
-            get { return (byte[])_bytes.Clone(); }
-        }
-
         public override string ToString()
         {
             return text;
@@ -68,26 +63,6 @@ namespace UnityEngine
             }
             _width = width;
             _height = height;
-        }
-
-        public Color GetPixel(int x, int y)
-        {
-            x = Mathf.Clamp(x, 0, width - 1);
-            y = Mathf.Clamp(y, 0, height - 1);
-            return _pixels[x + y * width];
-        }
-
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (x >= 0 && y >= 0 && x < width && y < height)
-            {
-                _pixels[x + y * width] = color;
-            }
-        }
-
-        public Color[] GetPixels()
-        {
-            return (Color[])_pixels.Clone();
         }
 
         public void SetPixels(Color[] colors)

@@ -70,8 +70,6 @@ namespace UnityEngine
 
         public bool loop { get; set; }
 
-        public bool mute { get; set; }
-
         public float volume
         {
             get { return _volume; }

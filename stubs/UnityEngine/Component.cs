@@ -122,30 +122,6 @@ namespace UnityEngine
             coroutine.Step();
             return coroutine;
         }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && ReferenceEquals(routine.Owner, this))
-            {
-                routine.Stop();
-            }
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var coroutine in Engine.Coroutines.ToArray())
-            {
-                if (ReferenceEquals(coroutine.Owner, this) && coroutine.Root == routine)
-                {
-                    coroutine.Stop();
-                }
-            }
-        }
-
-        public void StopAllCoroutines()
-        {
-            Engine.StopCoroutines(this);
-        }
     }
 
     public class YieldInstruction
@@ -171,7 +147,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour Owner;
-        internal readonly IEnumerator Root;
         private readonly Stack<IEnumerator> _stack = new Stack<IEnumerator>();
         private int _resumeFrame;
         private float _resumeTime;
@@ -182,7 +157,6 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             Owner = owner;
-            Root = routine;
             _stack.Push(routine);
         }
 

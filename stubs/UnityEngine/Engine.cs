@@ -69,7 +69,6 @@ namespace UnityEngine
             Engine.PendingLevel = null;
             Application.Scenes.Clear();
             Application.loadedLevelName = string.Empty;
-            Application.LastOpenedURL = null;
             Application.IsQuitRequested = false;
             Application.systemLanguage = SystemLanguage.English;
             Screen.width = 720;

@@ -54,8 +54,6 @@ namespace UnityEngine.EventSystems
 
         public Vector2 delta { get; set; }
 
-        public Vector2 pressPosition { get; set; }
-
         public InputButton button { get; set; }
     }
 }

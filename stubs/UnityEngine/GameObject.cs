@@ -14,10 +14,6 @@ namespace UnityEngine
         internal bool _destroying;
         internal bool _dontDestroyOnLoad;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name) : this(name, new Type[0])
         {
         }

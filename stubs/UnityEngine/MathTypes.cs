@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): value types and maths (Vector2, Vector3, Quaternion,
-// Color, Rect, Mathf, Random).
+// Color, Rect, Mathf).
 using System;
 using System.Globalization;
 
@@ -21,34 +21,10 @@ namespace UnityEngine
             get { return new Vector2(0f, 0f); }
         }
 
-        public static Vector2 one
-        {
-            get { return new Vector2(1f, 1f); }
-        }
-
-        public float magnitude
-        {
-            get { return (float)Math.Sqrt(x * x + y * y); }
-        }
-
-        public float sqrMagnitude
-        {
-            get { return x * x + y * y; }
-        }
-
-        public Vector2 normalized
-        {
-            get
-            {
-                float m = magnitude;
-                return m > 1e-5f ? this / m : zero;
-            }
-        }
-
         public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta)
         {
             var delta = target - current;
-            float distance = delta.magnitude;
+            float distance = (float)Math.Sqrt(delta.x * delta.x + delta.y * delta.y);
             if (distance <= maxDistanceDelta || distance == 0f)
             {
                 return target;
@@ -88,7 +64,8 @@ namespace UnityEngine
 
         public static bool operator ==(Vector2 a, Vector2 b)
         {
-            return (a - b).sqrMagnitude < 1e-10f;
+            var d = a - b;
+            return d.x * d.x + d.y * d.y < 1e-10f;
         }
 
         public static bool operator !=(Vector2 a, Vector2 b)
@@ -155,20 +132,6 @@ namespace UnityEngine
         public static Vector3 one
         {
             get { return new Vector3(1f, 1f, 1f); }
-        }
-
-        public float magnitude
-        {
-            get { return (float)Math.Sqrt(x * x + y * y + z * z); }
-        }
-
-        public Vector3 normalized
-        {
-            get
-            {
-                float m = magnitude;
-                return m > 1e-5f ? this / m : zero;
-            }
         }
 
         public static Vector3 Scale(Vector3 a, Vector3 b)
@@ -259,20 +222,10 @@ namespace UnityEngine
             this.w = w;
         }
 
-        public static Quaternion identity
-        {
-            get { return new Quaternion(0f, 0f, 0f, 1f); }
-        }
-
         // Unity's order: z, then x, then y (q = qy * qx * qz).
         public static Quaternion Euler(float x, float y, float z)
         {
             return AxisRotation(0f, 1f, 0f, y) * AxisRotation(1f, 0f, 0f, x) * AxisRotation(0f, 0f, 1f, z);
-        }
-
-        public static Quaternion Euler(Vector3 euler)
-        {
-            return Euler(euler.x, euler.y, euler.z);
         }
 
         private static Quaternion AxisRotation(float ax, float ay, float az, float degrees)
@@ -325,7 +278,7 @@ namespace UnityEngine
             float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
             if (n == 0f)
             {
-                return identity;
+                return new Quaternion(0f, 0f, 0f, 1f);
             }
             return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
         }
@@ -397,16 +350,6 @@ namespace UnityEngine
         public static Color white
         {
             get { return new Color(1f, 1f, 1f, 1f); }
-        }
-
-        public static Color black
-        {
-            get { return new Color(0f, 0f, 0f, 1f); }
-        }
-
-        public static Color clear
-        {
-            get { return new Color(0f, 0f, 0f, 0f); }
         }
 
         public static Color red
@@ -568,11 +511,6 @@ namespace UnityEngine
             return Clamp(value, 0f, 1f);
         }
 
-        public static float Lerp(float a, float b, float t)
-        {
-            return a + (b - a) * Clamp01(t);
-        }
-
         public static float Min(float a, float b)
         {
             return a < b ? a : b;
@@ -581,47 +519,6 @@ namespace UnityEngine
         public static int Min(int a, int b)
         {
             return a < b ? a : b;
-        }
-
-        public static float Max(float a, float b)
-        {
-            return a > b ? a : b;
-        }
-
-        public static int Max(int a, int b)
-        {
-            return a > b ? a : b;
-        }
-
-        public static float Sin(float f)
-        {
-            return (float)Math.Sin(f);
-        }
-
-        public static float Cos(float f)
-        {
-            return (float)Math.Cos(f);
-        }
-
-    }
-
-    public static class Random
-    {
-        private static System.Random _random = new System.Random();
-
-        public static int Range(int min, int max)
-        {
-            return min >= max ? min : _random.Next(min, max);
-        }
-
-        public static float Range(float min, float max)
-        {
-            return min + (float)_random.NextDouble() * (max - min);
-        }
-
-        public static float value
-        {
-            get { return (float)_random.NextDouble(); }
         }
     }
 }

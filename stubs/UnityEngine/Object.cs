@@ -96,33 +96,23 @@ namespace UnityEngine
             Engine.ScheduleDestroy(obj, Time.time + Math.Max(0f, t));
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            Engine.DestroyNow(obj);
-        }
-
         public static void DontDestroyOnLoad(Object target)
         {
             var go = target as GameObject ?? (target is Component c ? c.gameObject : null);
             if (!IsNull(go))
             {
-                go.transform.root.gameObject._dontDestroyOnLoad = true;
+                var root = go.transform;
+                while (root._parent != null)
+                {
+                    root = root._parent;
+                }
+                root._gameObject._dontDestroyOnLoad = true;
             }
         }
 
         public static Object Instantiate(Object original)
         {
-            return Clone(original, null, null);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Clone(original, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Clone(original, null, null);
+            return Clone(original);
         }
 
         public static T FindObjectOfType<T>() where T : Object
@@ -169,7 +159,7 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        private static Object Clone(Object original, Vector3? position, Quaternion? rotation)
+        private static Object Clone(Object original)
         {
             if (IsNull(original))
             {
@@ -194,8 +184,8 @@ namespace UnityEngine
             }
 
             root.name = sourceObject.name + "(Clone)";
-            root.transform.localPosition = position ?? sourceObject.transform.position;
-            root.transform.localRotation = rotation ?? sourceObject.transform.rotation;
+            root.transform.position = sourceObject.transform.position;
+            root.transform.rotation = sourceObject.transform.rotation;
             Engine.EnterScene(root);
             return map[original];
         }
@@ -230,8 +220,8 @@ namespace UnityEngine
         }
 
         // Unity serialization: the engine's own components copy their whole state; game
-        // components copy public and [SerializeField] fields. [NonSerialized], readonly, delegate
-        // and UnityEvent fields keep what the new component's initializers gave them.
+        // components copy public fields. [NonSerialized], readonly, delegate and UnityEvent fields
+        // keep what the new component's initializers gave them.
         private static void CopyFields(Component source, Component target, Dictionary<Object, Object> map)
         {
             var engineAssembly = typeof(Object).Assembly;
@@ -244,7 +234,7 @@ namespace UnityEngine
                     {
                         continue;
                     }
-                    if (type.Assembly != engineAssembly && !field.IsPublic && !field.IsDefined(typeof(SerializeField), true))
+                    if (type.Assembly != engineAssembly && !field.IsPublic)
                     {
                         continue;
                     }

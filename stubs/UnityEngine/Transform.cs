@@ -15,7 +15,7 @@ namespace UnityEngine
         internal readonly List<Transform> _children = new List<Transform>();
 
         private Vector3 _localPosition = Vector3.zero;
-        private Quaternion _localRotation = Quaternion.identity;
+        private Quaternion _localRotation = new Quaternion(0f, 0f, 0f, 1f);
         private Vector3 _localScale = Vector3.one;
 
         internal Transform()
@@ -26,19 +26,6 @@ namespace UnityEngine
         {
             get { return _parent; }
             set { SetParent(value, true); }
-        }
-
-        public Transform root
-        {
-            get
-            {
-                var t = this;
-                while (t._parent != null)
-                {
-                    t = t._parent;
-                }
-                return t;
-            }
         }
 
         public int childCount
@@ -177,64 +164,16 @@ namespace UnityEngine
             return null;
         }
 
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
-        }
-
-        public void SetAsLastSibling()
-        {
-            SetSiblingIndex(int.MaxValue);
-        }
-
-        public int GetSiblingIndex()
-        {
-            var siblings = Siblings();
-            return siblings == null ? 0 : siblings.IndexOf(this);
-        }
-
-        public void SetSiblingIndex(int index)
-        {
-            var siblings = Siblings();
-            if (siblings == null)
-            {
-                return;
-            }
-            siblings.Remove(this);
-            siblings.Insert(Math.Max(0, Math.Min(index, siblings.Count)), this);
-        }
-
-        private List<Transform> Siblings()
-        {
-            if (_parent != null)
-            {
-                return _parent._children;
-            }
-            return null;
-        }
-
         public Vector3 localPosition
         {
             get { return _localPosition; }
             set { _localPosition = value; }
         }
 
-        public Quaternion localRotation
-        {
-            get { return _localRotation; }
-            set { _localRotation = value; }
-        }
-
         public Vector3 localScale
         {
             get { return _localScale; }
             set { _localScale = value; }
-        }
-
-        public Vector3 localEulerAngles
-        {
-            get { return _localRotation.eulerAngles; }
-            set { _localRotation = Quaternion.Euler(value); }
         }
 
         public Vector3 position
@@ -252,7 +191,6 @@ namespace UnityEngine
         public Vector3 eulerAngles
         {
             get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
         }
 
         public Vector3 lossyScale
@@ -281,25 +219,11 @@ namespace UnityEngine
 
     public sealed class RectTransform : Transform
     {
-        private Vector2 _anchorMin = new Vector2(0.5f, 0.5f);
-        private Vector2 _anchorMax = new Vector2(0.5f, 0.5f);
         private Vector2 _sizeDelta = new Vector2(100f, 100f);
         private Vector2 _pivot = new Vector2(0.5f, 0.5f);
 
         internal RectTransform()
         {
-        }
-
-        public Vector2 anchorMin
-        {
-            get { return _anchorMin; }
-            set { _anchorMin = value; }
-        }
-
-        public Vector2 anchorMax
-        {
-            get { return _anchorMax; }
-            set { _anchorMax = value; }
         }
 
         public Vector2 sizeDelta
@@ -324,11 +248,7 @@ namespace UnityEngine
         {
             get
             {
-                var parentRect = _parent as RectTransform;
-                var parentSize = parentRect != null ? parentRect.rect.size : new Vector2(Screen.width, Screen.height);
-                float width = parentSize.x * (_anchorMax.x - _anchorMin.x) + _sizeDelta.x;
-                float height = parentSize.y * (_anchorMax.y - _anchorMin.y) + _sizeDelta.y;
-                return new Rect(-_pivot.x * width, -_pivot.y * height, width, height);
+                return new Rect(-_pivot.x * _sizeDelta.x, -_pivot.y * _sizeDelta.y, _sizeDelta.x, _sizeDelta.y);
             }
         }
     }

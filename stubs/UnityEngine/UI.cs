@@ -21,18 +21,11 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         private Sprite _sprite;
-        private float _fillAmount = 1f;
 
         public Sprite sprite
         {
             get { return _sprite; }
             set { _sprite = value; }
-        }
-
-        public float fillAmount
-        {
-            get { return _fillAmount; }
-            set { _fillAmount = Mathf.Clamp01(value); }
         }
 
         public void SetNativeSize()
@@ -41,27 +34,18 @@ namespace UnityEngine.UI
             {
                 return;
             }
-            var rect = (RectTransform)transform;
-            rect.anchorMax = rect.anchorMin;
-            rect.sizeDelta = _sprite.rect.size;
+            ((RectTransform)transform).sizeDelta = _sprite.rect.size;
         }
     }
 
     public class Text : Graphic
     {
         private string _text = string.Empty;
-        private int _fontSize = 14;
 
         public virtual string text
         {
             get { return _text; }
             set { _text = value ?? string.Empty; }
-        }
-
-        public int fontSize
-        {
-            get { return _fontSize; }
-            set { _fontSize = value; }
         }
     }
 
@@ -115,7 +99,6 @@ namespace UnityEngine.UI
 
         private float _minValue;
         private float _maxValue = 1f;
-        private bool _wholeNumbers;
         private float _value;
 
         [NonSerialized]
@@ -147,27 +130,13 @@ namespace UnityEngine.UI
             }
         }
 
-        public bool wholeNumbers
-        {
-            get { return _wholeNumbers; }
-            set
-            {
-                _wholeNumbers = value;
-                this.value = _value;
-            }
-        }
-
-        // Clamped to minValue..maxValue (rounded with wholeNumbers); a change fires onValueChanged.
+        // Clamped to minValue..maxValue; a change fires onValueChanged.
         public virtual float value
         {
             get { return _value; }
             set
             {
                 float clamped = Mathf.Clamp(value, _minValue, _maxValue);
-                if (_wholeNumbers)
-                {
-                    clamped = (float)Math.Round(clamped);
-                }
                 if (clamped == _value)
                 {
                     return;
@@ -204,7 +173,6 @@ namespace UnityEngine.UI
         private const float DecelerationRate = 0.135f;
 
         private RectTransform _content;
-        private bool _horizontal = true;
         private bool _vertical = true;
         private Scrollbar _verticalScrollbar;
 
@@ -215,12 +183,6 @@ namespace UnityEngine.UI
         {
             get { return _content; }
             set { _content = value; }
-        }
-
-        public bool horizontal
-        {
-            get { return _horizontal; }
-            set { _horizontal = value; }
         }
 
         public bool vertical
@@ -246,16 +208,10 @@ namespace UnityEngine.UI
             _velocity = Vector2.zero;
         }
 
-        public float horizontalNormalizedPosition
-        {
-            get { return GetNormalizedPosition(0); }
-            set { SetNormalizedPosition(value, 0); }
-        }
-
         public float verticalNormalizedPosition
         {
-            get { return GetNormalizedPosition(1); }
-            set { SetNormalizedPosition(value, 1); }
+            get { return GetNormalizedPosition(); }
+            set { SetNormalizedPosition(value); }
         }
 
         private RectTransform View
@@ -263,25 +219,25 @@ namespace UnityEngine.UI
             get { return _content != null && _content.parent is RectTransform parent ? parent : (RectTransform)transform; }
         }
 
-        private void Bounds(int axis, out float viewMin, out float viewSize, out float contentMin, out float contentSize)
+        private void Bounds(out float viewMin, out float viewSize, out float contentMin, out float contentSize)
         {
             var view = View.rect;
             var rect = _content.rect;
-            float scale = axis == 0 ? _content.localScale.x : _content.localScale.y;
-            viewMin = axis == 0 ? view.xMin : view.yMin;
-            viewSize = axis == 0 ? view.width : view.height;
-            contentMin = (axis == 0 ? _content.localPosition.x + rect.xMin * scale : _content.localPosition.y + rect.yMin * scale);
-            contentSize = (axis == 0 ? rect.width : rect.height) * scale;
+            float scale = _content.localScale.y;
+            viewMin = view.yMin;
+            viewSize = view.height;
+            contentMin = _content.localPosition.y + rect.yMin * scale;
+            contentSize = rect.height * scale;
         }
 
-        private float GetNormalizedPosition(int axis)
+        private float GetNormalizedPosition()
         {
             if (_content == null)
             {
                 return 0f;
             }
             float viewMin, viewSize, contentMin, contentSize;
-            Bounds(axis, out viewMin, out viewSize, out contentMin, out contentSize);
+            Bounds(out viewMin, out viewSize, out contentMin, out contentSize);
             if (contentSize <= viewSize)
             {
                 return viewMin > contentMin ? 1f : 0f;
@@ -289,24 +245,17 @@ namespace UnityEngine.UI
             return (viewMin - contentMin) / (contentSize - viewSize);
         }
 
-        private void SetNormalizedPosition(float value, int axis)
+        private void SetNormalizedPosition(float value)
         {
             if (_content == null)
             {
                 return;
             }
             float viewMin, viewSize, contentMin, contentSize;
-            Bounds(axis, out viewMin, out viewSize, out contentMin, out contentSize);
+            Bounds(out viewMin, out viewSize, out contentMin, out contentSize);
             float newContentMin = viewMin - value * (contentSize - viewSize);
             var position = _content.anchoredPosition;
-            if (axis == 0)
-            {
-                position.x += newContentMin - contentMin;
-            }
-            else
-            {
-                position.y += newContentMin - contentMin;
-            }
+            position.y += newContentMin - contentMin;
             _content.anchoredPosition = position;
         }
 
@@ -319,10 +268,10 @@ namespace UnityEngine.UI
             float dt = Time.unscaledDeltaTime;
             if (_velocity != Vector2.zero)
             {
-                var v = new Vector2(_horizontal ? _velocity.x : 0f, _vertical ? _velocity.y : 0f);
+                var v = new Vector2(_velocity.x, _vertical ? _velocity.y : 0f);
                 _content.anchoredPosition += v * dt;
                 _velocity = v * (float)Math.Pow(DecelerationRate, dt);
-                if (_velocity.magnitude < 1f)
+                if (_velocity.x * _velocity.x + _velocity.y * _velocity.y < 1f)
                 {
                     _velocity = Vector2.zero;
                 }
@@ -330,7 +279,7 @@ namespace UnityEngine.UI
             if (_verticalScrollbar != null)
             {
                 float viewMin, viewSize, contentMin, contentSize;
-                Bounds(1, out viewMin, out viewSize, out contentMin, out contentSize);
+                Bounds(out viewMin, out viewSize, out contentMin, out contentSize);
                 _verticalScrollbar.size = contentSize > 0f ? Mathf.Clamp01(viewSize / contentSize) : 1f;
                 _verticalScrollbar.value = verticalNormalizedPosition;
             }
@@ -366,18 +315,11 @@ namespace UnityEngine.UI
     public class Shadow : MonoBehaviour
     {
         private Color _effectColor = new Color(0f, 0f, 0f, 0.5f);
-        private Vector2 _effectDistance = new Vector2(1f, -1f);
 
         public Color effectColor
         {
             get { return _effectColor; }
             set { _effectColor = value; }
-        }
-
-        public Vector2 effectDistance
-        {
-            get { return _effectDistance; }
-            set { _effectDistance = value; }
         }
     }
 

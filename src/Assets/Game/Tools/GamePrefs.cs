@@ -14,7 +14,6 @@ using Assets.Game.Scenes.Play;
 using Assets.Game.Scenes.Play.Controls;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
-using Random = UnityEngine.Random;
 
 namespace Assets.Game.Tools
 {
