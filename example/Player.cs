@@ -112,11 +112,15 @@ namespace Example
                 case "pick":
                     Pick(arg);
                     return true;
+                case "invite":
+                    SPFacebook.InvitedFriends = words.Skip(1).ToList();
+                    _out.WriteLine("next invite: " + (arg == null ? "cancelled" : string.Join(", ", SPFacebook.InvitedFriends)));
+                    return true;
                 case "quit":
                     Application.Quit();
                     return false;
                 default:
-                    _out.WriteLine("commands: press <path> [n], tap <row>x<column>, swipe <row>x<column> <left|right|up|down>, slide <path> <value>, type <path> <text>, back, wait <seconds>, show, pick [new|name], quit");
+                    _out.WriteLine("commands: press <path> [n], tap <row>x<column>, swipe <row>x<column> <left|right|up|down>, slide <path> <value>, type <path> <text>, back, wait <seconds>, show, pick [new|name], invite [names], quit");
                     return true;
             }
             Frame();

@@ -358,8 +358,8 @@ namespace Example
             Rewards(item.transform, "Rewards", -30);
             Press(item.transform, "ExecuteButton", 150, 0, "Text", 120);
             Press(item.transform, "RewardButton", 150, 0, "TakeQuestReward", 120);
-            // A copy is made after its frame is labelled, so the prefab carries its label's text.
-            item.transform.Find("RewardButton/TakeQuestReward").GetComponent<Text>().text = Language.Instance.Translate("TakeQuestReward");
+            // The text as authored; QuestItem labels each row in the player's language.
+            item.transform.Find("RewardButton/TakeQuestReward").GetComponent<Text>().text = "TAKE";
             return item;
         }
 

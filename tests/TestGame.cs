@@ -10,12 +10,13 @@ using Xunit;
 public static class TestGame
 {
     /// <summary>
-    /// An empty engine with prefs of its own in a new folder, in English, with no quests and no
-    /// animations running.
+    /// An empty engine with prefs and saved games of its own in a new folder, in English, with no
+    /// quests and no animations running.
     /// </summary>
     public static void Fresh(string name)
     {
         Application.persistentDataPath = Directory.CreateTempSubdirectory(name).FullName;
+        GooglePlaySavedGamesManager.CloudPath = Application.persistentDataPath;
         EngineHost.Reset();
         FrameEventSystem.Animation.Dispose();
         GamePrefs.User.ChangeCurrentLanguage(SystemLanguage.English);

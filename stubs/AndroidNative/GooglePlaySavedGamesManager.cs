@@ -1,7 +1,9 @@
 // Stand-in for the Android native plug-in's Google Play saved games: snapshots are kept in
-// memory, and the saved-games screen takes the player's pick from the host (PendingPick).
+// {CloudPath}/Snapshots.txt, a line a snapshot, and the saved-games screen takes the player's
+// pick from the host (PendingPick).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 
@@ -9,7 +11,8 @@ public class GooglePlaySavedGamesManager : SA_Singleton<GooglePlaySavedGamesMana
 {
     public const string NewSnapshotPick = "new";
 
-    private static readonly List<GP_Snapshot> SavedSnapshots = new List<GP_Snapshot>();
+    private static List<GP_Snapshot> _savedSnapshots;
+    private static string _cloudPath;
 
     public static event Action ActionNewGameSaveRequest;
     public static event Action<GP_SpanshotLoadResult> ActionGameSaveLoaded;
@@ -23,6 +26,50 @@ public class GooglePlaySavedGamesManager : SA_Singleton<GooglePlaySavedGamesMana
     public static IReadOnlyList<GP_Snapshot> Snapshots
     {
         get { return SavedSnapshots; }
+    }
+
+    // Host extra: the folder of the cloud's snapshots, by default $GAME_CLOUD_PATH or the temp
+    // folder's game-cloud.
+    public static string CloudPath
+    {
+        get
+        {
+            if (_cloudPath == null)
+            {
+                _cloudPath = Environment.GetEnvironmentVariable("GAME_CLOUD_PATH");
+                if (string.IsNullOrEmpty(_cloudPath))
+                {
+                    _cloudPath = Path.Combine(Path.GetTempPath(), "game-cloud");
+                }
+            }
+            return _cloudPath;
+        }
+        set
+        {
+            _cloudPath = value;
+            _savedSnapshots = null;
+        }
+    }
+
+    private static string CloudFile
+    {
+        get { return Path.Combine(CloudPath, "Snapshots.txt"); }
+    }
+
+    // Name, description, played time, last change (ticks) and data, each escaped, tab-separated.
+    private static List<GP_Snapshot> SavedSnapshots
+    {
+        get
+        {
+            if (_savedSnapshots == null)
+            {
+                _savedSnapshots = (File.Exists(CloudFile) ? File.ReadAllLines(CloudFile) : new string[0])
+                    .Select(line => line.Split('\t').Select(Uri.UnescapeDataString).ToArray())
+                    .Select(p => new GP_Snapshot { Name = p[0], Description = p[1], PlayedTime = long.Parse(p[2]), LastModified = new DateTime(long.Parse(p[3])), stringData = p[4] })
+                    .ToList();
+            }
+            return _savedSnapshots;
+        }
     }
 
     public List<GP_Snapshot> AvailableGameSaves { get; private set; } = new List<GP_Snapshot>();
@@ -88,6 +135,8 @@ public class GooglePlaySavedGamesManager : SA_Singleton<GooglePlaySavedGamesMana
 
         SavedSnapshots.RemoveAll(s => s.Name == name);
         SavedSnapshots.Add(snapshot);
+        Directory.CreateDirectory(CloudPath);
+        File.WriteAllLines(CloudFile, SavedSnapshots.Select(s => string.Join("\t", new[] { s.Name, s.Description, s.PlayedTime.ToString(), s.LastModified.Ticks.ToString(), s.stringData }.Select(Uri.EscapeDataString))));
         Debug.Log("Saved game snapshot " + name + ": " + description);
         ActionGameSaveResult?.Invoke(new GP_SpanshotLoadResult(true, null, snapshot));
     }

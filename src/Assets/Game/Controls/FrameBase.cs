@@ -87,7 +87,8 @@ namespace Assets.Game.Controls
         }
 
         /// <summary>
-        /// Puts this frame on top of the stack; the frame beneath it is deactivated.
+        /// Puts this frame on top of the stack; the frame beneath it is deactivated. The frame is
+        /// activated when it is still the top one after Refresh.
         /// </summary>
         public void Show()
         {
@@ -102,7 +103,10 @@ namespace Assets.Game.Controls
             Language.TranslateFrame(this);
             SubscribeButtons();
             Refresh();
-            Activate();
+            if (TopFrame == this)
+            {
+                Activate();
+            }
         }
 
         /// <summary>

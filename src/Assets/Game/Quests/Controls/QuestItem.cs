@@ -3,6 +3,7 @@ using Assets.Game.Controls;
 using Assets.Game.Quests.Base;
 using Assets.Game.Scenes.Play.Controls;
 using Assets.Game.Scenes.Play.SubFrames;
+using Assets.Game.Tools;
 
 namespace Assets.Game.Quests.Controls
 {
@@ -30,6 +31,7 @@ namespace Assets.Game.Quests.Controls
 
             var rewardButton = Cache.FromButton("RewardButton");
             rewardButton.gameObject.SetActive(isCompleted);
+            Cache.FromText("RewardButton/TakeQuestReward").text = Language.Instance.TakeQuestReward;
             rewardButton.onClick.AddListener(() => FrameBase.ShowFrame<QuestRewardFrame>().SetQuest(_quest));
         }
     }
