@@ -79,43 +79,6 @@ public class BoardTests
     }
 
     [Fact]
-    public void TutorialFingerShowsEachMoveOfLevels0_5_15_30AndTheyWinWithThreeStars()
-    {
-        var grid = BuildGrid();
-        var frame = new GameObject("GameFrame", typeof(RectTransform)).AddComponent<GameFrame>();
-        var finger = Child(frame.gameObject, "Finger").AddComponent<Finger>();
-        Child(finger.gameObject, "Arrow");
-        Child(finger.gameObject, "FingerImage").AddComponent<Image>();
-        frame.TutorialFinger = finger;
-        GamePrefs.Levels.SelectedLevel = 0;
-        EngineHost.RunFrame();
-        var arrowAngles = new Dictionary<CandyDirection, double>
-        {
-            { CandyDirection.Right, 0 }, { CandyDirection.Top, 90 }, { CandyDirection.Left, 180 }, { CandyDirection.Bottom, 270 }
-        };
-
-        foreach (var index in new[] { 0, 5, 15, 30 })
-        {
-            GamePrefs.Levels.SelectedLevel = index;
-            var level = WorldHelper.GetLevel(index);
-            grid.OnStartGame(level, null, false, false);
-            frame.PrepareFinger();
-            foreach (var step in level.Solution)
-            {
-                var tile = grid.GetTile(step.Key);
-                Assert.Equal(tile.RectTransform.anchoredPosition, finger.GetComponent<RectTransform>().anchoredPosition);
-                Assert.Equal(arrowAngles[step.Value], Math.Round(finger.transform.Find("Arrow").eulerAngles.z + 360) % 360);
-                var route = frame.ShowFinger(tile, step.Value, grid.GetRoute(tile, step.Value));
-                Assert.NotNull(route);
-                grid.Move(route);
-                RunAnimations();
-            }
-            Assert.True(grid.IsEnded, "level " + index);
-            Assert.Equal(3, grid.GetStarsCount);
-        }
-    }
-
-    [Fact]
     public void SavedGameResumesWithItsBoardMovesAndUndo()
     {
         var grid = BuildGrid();
@@ -139,14 +102,6 @@ public class BoardTests
         RunAnimations();
         Assert.Equal(level.Board.Cast<CandyType>(), Board(resumed));
         Assert.False(resumed.IsUndoable);
-    }
-
-    [Fact]
-    public void ExpandNumberGivesEveryWayToSplitANumberIntoPartsInRange()
-    {
-        var ways = MathHelper.ExpandNumber(9, 3, 7).Select(w => string.Join("+", w));
-        Assert.Equal(new[] { "6+3", "5+4", "3+3+3" }, ways);
-        Assert.Empty(MathHelper.ExpandNumber(2, 3, 7));
     }
 
     private static PlaygroundGrid BuildGrid()

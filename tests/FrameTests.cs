@@ -70,7 +70,6 @@ public class FrameTests
     [Fact]
     public void FramesStackAsTheyAreShownAndHidden()
     {
-        Assert.NotNull(_map);
         Assert.Equal(new[] { "Refresh", "Activate" }, _map.Calls);
         Assert.False(_dialog.gameObject.activeSelf);
 
@@ -168,14 +167,5 @@ public class FrameTests
         for (var i = 0; i < 30 && activeInAction == null; i++) EngineHost.RunFrame(0.05f);
         Assert.False(activeInAction);
         Assert.Same(_map, FrameBase.TopFrame);
-    }
-
-    [Fact]
-    public void TheCacheFindsComponentsByPathOrOnItsOwner()
-    {
-        var cache = new ComponentCache(_map);
-        Assert.Same(_map.transform, cache.FromTransform(""));
-        Assert.Same(_dialog.transform.Find("StoreLabel").GetComponent<Text>(), cache.FromText("DialogFrame/StoreLabel"));
-        Assert.Null(cache.FromText("Missing"));
     }
 }

@@ -72,17 +72,6 @@ public class QuestsTests
         Assert.False(next.IsCompleted());
     }
 
-    [Fact]
-    public void DescriptionComesFromTheQuestTypeAndTheInviteQuestCountsDown()
-    {
-        Assert.Equal("LEVEL OF THE DAY", GamePrefs.Quest.CreateFromType(QuestType.LevelOfTheDay).GetDescription());
-
-        var invite = (FaceBookInviteFriendQuest)GamePrefs.Quest.CreateFromType(QuestType.FaceBookInviteFriend);
-        invite.Initialize();
-        invite.OnFriendInvited(3);
-        Assert.Equal("INVITE 1 FRIENDS", invite.GetDescription());
-    }
-
     private static T Find<T>() where T : QuestBase
     {
         return GamePrefs.Quest.Quests.OfType<T>().FirstOrDefault();

@@ -367,7 +367,7 @@ namespace Assets.Game.Scenes.Play
         }
 
         /// <summary>
-        /// Tutorial filter for SelectedLevel 0, 5, 15 and 30. Each row checks the move just made
+        /// Tutorial filter for levels 0, 5, 15 and 30 on the board. Each row checks the move just made
         /// (tile levelKey, direction levelDir) and then points the finger at the next hint
         /// (levelName, levelDir2). A row's key and direction equal the previous row's name and
         /// levelDir2. Row 0 has key equal to name, because PrepareFinger uses it to place the first
@@ -381,7 +381,7 @@ namespace Assets.Game.Scenes.Play
             CandyDirection? levelDir2 = null;
 
             var isTutorLevel = false;
-            switch (GamePrefs.Levels.SelectedLevel)
+            switch (Grid.Level.LevelIndex)
             {
                 case 0:
                     isTutorLevel = true;
