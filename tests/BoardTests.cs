@@ -20,7 +20,6 @@ public class BoardTests
     public BoardTests()
     {
         TestGame.Fresh("board");
-        GamePrefs.Levels.RemoveCurrentState(0, true);
     }
 
     [Fact]

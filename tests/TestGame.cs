@@ -11,7 +11,7 @@ public static class TestGame
 {
     /// <summary>
     /// An empty engine with prefs and saved games of its own in a new folder, in English, with no
-    /// quests and no animations running.
+    /// quests, no level selected or saved and no animations running.
     /// </summary>
     public static void Fresh(string name)
     {
@@ -22,6 +22,8 @@ public static class TestGame
         GamePrefs.User.ChangeCurrentLanguage(SystemLanguage.English);
         Language.OnLanguageChanged();
         GamePrefs.Quest.Quests.Clear();
+        GamePrefs.Levels.SelectedLevel = 0;
+        GamePrefs.Levels.RemoveCurrentState(0, true);
     }
 }
 
