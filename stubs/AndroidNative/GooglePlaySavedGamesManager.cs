@@ -36,11 +36,7 @@ public class GooglePlaySavedGamesManager : SA_Singleton<GooglePlaySavedGamesMana
         {
             if (_cloudPath == null)
             {
-                _cloudPath = Environment.GetEnvironmentVariable("GAME_CLOUD_PATH");
-                if (string.IsNullOrEmpty(_cloudPath))
-                {
-                    _cloudPath = Path.Combine(Path.GetTempPath(), "game-cloud");
-                }
+                _cloudPath = Application.HostFolder("GAME_CLOUD_PATH", "game-cloud");
             }
             return _cloudPath;
         }

@@ -18,11 +18,7 @@ namespace UnityEngine
             {
                 if (_persistentDataPath == null)
                 {
-                    _persistentDataPath = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
-                    if (string.IsNullOrEmpty(_persistentDataPath))
-                    {
-                        _persistentDataPath = Path.Combine(Path.GetTempPath(), "game-data");
-                    }
+                    _persistentDataPath = HostFolder("GAME_DATA_PATH", "game-data");
                 }
                 return _persistentDataPath;
             }
@@ -31,6 +27,13 @@ namespace UnityEngine
                 _persistentDataPath = value;
                 PlayerPrefs.Reload();
             }
+        }
+
+        // Host extra: the folder the host's variable names, by default the temp folder's one.
+        internal static string HostFolder(string variable, string name)
+        {
+            var folder = Environment.GetEnvironmentVariable(variable);
+            return string.IsNullOrEmpty(folder) ? Path.Combine(Path.GetTempPath(), name) : folder;
         }
 
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
