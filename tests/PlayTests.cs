@@ -23,10 +23,7 @@ public class PlayTests
     private static StartedGame At(int level)
     {
         var game = new StartedGame("play");
-        for (int i = 0; i < level; i++)
-        {
-            GamePrefs.Levels.SetLevelStars(i, 3);
-        }
+        TestGame.Won(level);
         GamePrefs.Levels.SelectedLevel = level;
         return game;
     }

@@ -78,10 +78,7 @@ public class QuestAndCloudTests
         var save = new StartedGame("cloud-save");
         var cloud = GooglePlaySavedGamesManager.CloudPath;
         // Progress as the map leaves it after three levels won: level 4 selected.
-        for (int level = 0; level < 3; level++)
-        {
-            GamePrefs.Levels.SetLevelStars(level, 3);
-        }
+        TestGame.Won(3);
         GamePrefs.Levels.SetSelectedLevel(3);
         GamePrefs.User.SetReward(RewardType.Coins, 40);
         save.Run("press SettingsButton", "pick new", "press SaveButton");

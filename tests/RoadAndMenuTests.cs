@@ -13,29 +13,6 @@ using Xunit;
 public class RoadAndMenuTests
 {
     /// <summary>
-    /// Marks the first levels won with three stars.
-    /// </summary>
-    private static void Won(int count)
-    {
-        GamePrefs.Levels.SetLevels(Enumerable.Range(0, GamePrefs.Levels.LevelCount).Select(i => (byte)(i < count ? 3 : 0)).ToArray());
-    }
-
-    /// <summary>
-    /// Starts the game again on the same prefs, read back from their file, as a player reopening
-    /// it would; gives what the start printed.
-    /// </summary>
-    private static string Restart(StartedGame game)
-    {
-        var start = game.Output.GetStringBuilder().Length;
-        Application.persistentDataPath = Application.persistentDataPath;
-        EngineHost.Reset();
-        FrameEventSystem.Animation.Dispose();
-        Example.Scenes.Register();
-        new Example.Player(game.Output) { SettleSeconds = 0.7 }.Start();
-        return game.Output.ToString().Substring(start);
-    }
-
-    /// <summary>
     /// Lets time pass, a quarter second a command, until the top frame's button shows.
     /// </summary>
     private static void WaitForButton(StartedGame game, string name)
@@ -60,8 +37,8 @@ public class RoadAndMenuTests
         Assert.IsType<IntroFrame>(FrameBase.TopFrame);
 
         // Levels 1 to 17 won: the first one left, 18, lies under the second tothem (16 to 30).
-        Won(17);
-        var lines = Restart(game).Split('\n').Select(line => line.Trim()).ToList();
+        TestGame.Won(17);
+        var lines = game.Restart().Split('\n').Select(line => line.Trim()).ToList();
         Assert.Contains("Level/LevelDescription: LEVEL  16", lines);
         Assert.Contains("Level/LevelDescription: LEVEL  30", lines);
         Assert.DoesNotContain("Level/LevelDescription: LEVEL  15", lines);
@@ -74,7 +51,7 @@ public class RoadAndMenuTests
     public void LockedLevelAndTothemAreRefusedAndAWonLevelIsPickedAndPlayed()
     {
         var game = new StartedGame("pick");
-        Won(5);
+        TestGame.Won(5);
 
         game.Run("press Level 9");
         Assert.Equal(0, GamePrefs.Levels.SelectedLevel);
@@ -96,7 +73,7 @@ public class RoadAndMenuTests
         Assert.Contains("StoreButton/StoreLabel: МАГАЗИН", output);
         Assert.Contains("LangButton/Text: ЯЗЫК: РУС", output);
 
-        Restart(game);
+        game.Restart();
         // The audio object's second source plays the sounds.
         Assert.Equal(0.3f, GameObject.Find("Audio").GetComponents<AudioSource>()[1].volume, 3);
     }

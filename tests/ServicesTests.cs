@@ -35,7 +35,7 @@ public class ServicesTests : IDisposable
     private static StartedGame TutorialWon(string name)
     {
         var game = new StartedGame(name);
-        GamePrefs.Levels.SetLevelStars(0, 3);
+        TestGame.Won(1);
         return game;
     }
 
@@ -78,10 +78,7 @@ public class ServicesTests : IDisposable
     {
         var game = new StartedGame("google-play");
         // The first tothem's four stages, levels 0 to 59, all won with three stars, and 500 coins.
-        for (int i = 0; i < 60; i++)
-        {
-            GamePrefs.Levels.SetLevelStars(i, 3);
-        }
+        TestGame.Won(60);
         GamePrefs.User.SetReward(RewardType.Coins, 500);
 
         game.Run("press AchivmentsButton", "press StarsButton", "press CoinsButton");

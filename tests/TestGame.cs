@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Assets.Game.Controls;
 using Assets.Game.Tools;
 using UnityEngine;
@@ -25,6 +26,14 @@ public static class TestGame
         GamePrefs.Levels.SelectedLevel = 0;
         GamePrefs.Levels.RemoveCurrentState(0, true);
     }
+
+    /// <summary>
+    /// Marks the first levels won with three stars.
+    /// </summary>
+    public static void Won(int count)
+    {
+        GamePrefs.Levels.SetLevels(Enumerable.Range(0, GamePrefs.Levels.LevelCount).Select(i => (byte)(i < count ? 3 : 0)).ToArray());
+    }
 }
 
 /// <summary>
@@ -34,11 +43,30 @@ public static class TestGame
 public class StartedGame
 {
     public readonly StringWriter Output = new StringWriter();
-    public readonly Example.Player Player;
+    public Example.Player Player { get; private set; }
 
     public StartedGame(string name)
     {
         TestGame.Fresh(name);
+        Start();
+    }
+
+    /// <summary>
+    /// Starts the game again on the same prefs, read back from their file, as a player reopening
+    /// it would; gives what the start printed.
+    /// </summary>
+    public string Restart()
+    {
+        var start = Output.GetStringBuilder().Length;
+        Application.persistentDataPath = Application.persistentDataPath;
+        EngineHost.Reset();
+        FrameEventSystem.Animation.Dispose();
+        Start();
+        return Output.ToString().Substring(start);
+    }
+
+    private void Start()
+    {
         Example.Scenes.Register();
         Player = new Example.Player(Output) { SettleSeconds = 0.7 };
         Player.Start();
