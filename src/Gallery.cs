@@ -37,7 +37,7 @@ public class Gallery : FrameBase, IBeginDragHandler, IEventSystemHandler, IEndDr
             var rect = child.GetComponent<RectTransform>();
                 
             // One snap anchor per child, in scaled content units and offset by one interval.
-            _anchors.Add(rect.anchoredPosition.x * _scroll.content.localScale.x * 2 + _interval);
+            _anchors.Add(rect.anchoredPosition.x * _scroll.content.localScale.x + _interval);
         }
     }
 

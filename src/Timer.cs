@@ -13,7 +13,7 @@ public class Timer : MonoBehaviour
     public event EventHandler OnTimeout;
 
     public bool IsStarted { get; private set; }
-    private void Start()
+    private void Awake()
     {
         // Timers start stopped; Run must be called to begin counting.
         Stop();

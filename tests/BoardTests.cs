@@ -42,7 +42,11 @@ public class BoardTests
         Assert.Equal(CandyType.Field, tile.Candy.Type);
         Assert.Equal(CandyType.Type1, grid.Tiles[4, 1].Candy.Type);
         Play(grid, grid.Tiles[4, 1], CandyDirection.Top);
-        Play(grid, grid.Tiles[4, 2], CandyDirection.Top);
+        // While the line pops, the move can't be undone yet.
+        grid.Move(grid.GetRoute(grid.Tiles[4, 2], CandyDirection.Top));
+        RunAnimations(() => grid.PopAnimation.IsStarted);
+        Assert.False(grid.IsUndoable);
+        RunAnimations();
         Assert.All(new[] { 2, 3, 4 }, column => Assert.Equal(CandyType.Field, grid.Tiles[column, 3].Candy.Type));
         Assert.False(grid.Tiles[2, 3].transform.Find("Candy").gameObject.activeSelf);
         Assert.Equal(1, grid.MoveBar.MovesCount);
@@ -56,6 +60,34 @@ public class BoardTests
         Assert.Equal(CandyType.Field, grid.Tiles[4, 3].Candy.Type);
         Assert.Equal(2, grid.MoveBar.MovesCount);
         Assert.Equal(2, grid.Moves.Length);
+
+        // A free cell between two alike would pop a third of them put there.
+        grid.OnStartGame(WorldHelper.GetLevel(4), null, false, false);
+        Assert.True(grid.Tiles[2, 0].IsPopWithSprite(CandyType.Type1));
+        Assert.False(grid.Tiles[2, 0].IsPopWithSprite(CandyType.Type4));
+    }
+
+    [Fact]
+    public void ArcadeModeLabelsFreeCellsAndPlacesTheirCandiesAtTheNextMove()
+    {
+        var grid = BuildGrid();
+        grid.ArcadeLimit = 12;
+        grid.OnStartGame(WorldHelper.GetLevel(1), null, false, false);
+        // The first five are placed, and the next three wait, labelled, on free cells of their own.
+        Assert.Equal(5, Candies(grid).Count());
+        var pending = Labelled(grid);
+        Assert.Equal(3, pending.Length);
+        Assert.All(pending, t => Assert.Equal(CandyType.Field, t.Candy.Type));
+
+        // Once the move ends they hold their candies, and three more cells are labelled.
+        grid.Move(Candies(grid).Select(t => grid.GetRoute(t, CandyDirection.Top)).First(route => !route.IsEmpty));
+        RunAnimations(() => !grid.MoveAnimation.IsStarted);
+        Assert.All(pending, t => Assert.True(t.IsCandy));
+        Assert.Equal(3, Labelled(grid).Except(pending).Count());
+
+        // On a board of two free cells, each is labelled and gets a candy.
+        grid.OnStartGame(new LevelInfo { Board = new[,] { { CandyType.Field }, { CandyType.Field } } }, null, false, false);
+        Assert.Equal(2, Candies(grid).Count());
     }
 
     [Fact]
@@ -135,15 +167,27 @@ public class BoardTests
     }
 
     /// <summary>
-    /// Runs the shared animations to their end, as FrameEventSystem does each frame.
+    /// Runs the shared animations to their end, or until the given state, as FrameEventSystem
+    /// does each frame.
     /// </summary>
-    private static void RunAnimations()
+    private static void RunAnimations(Func<bool> until = null)
     {
-        for (int i = 0; i < 10000 && FrameEventSystem.Animation.IsStarted; i++)
+        for (int i = 0; i < 10000 && FrameEventSystem.Animation.IsStarted && (until == null || !until()); i++)
         {
             _now = _now.AddMilliseconds(20);
             FrameEventSystem.Animation.OnAnimationUpdate(_now);
         }
+    }
+
+    private static IEnumerable<PlaygroundTile> Candies(PlaygroundGrid grid)
+    {
+        return grid.Tiles.Cast<PlaygroundTile>().Where(t => t.IsCandy);
+    }
+
+    private static PlaygroundTile[] Labelled(PlaygroundGrid grid)
+    {
+        EngineHost.RunFrame();
+        return grid.Tiles.Cast<PlaygroundTile>().Where(t => t.transform.Find("lable") != null).ToArray();
     }
 
     private static IEnumerable<CandyType> Board(PlaygroundGrid grid)

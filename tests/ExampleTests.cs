@@ -56,8 +56,8 @@ public class ExampleTests
         timer.Timeout = 1;
         int fired = 0;
         timer.OnTimeout += (sender, args) => fired++;
-        EngineHost.RunFrame(0.25f);
 
+        // Run before the timer's first frame.
         timer.Run();
         Frames(4, 0.25f);
         Assert.Equal(0, fired);
@@ -151,7 +151,7 @@ public class ExampleTests
             child.SetParent(scroll.content, false);
             child.anchoredPosition = new Vector2(100 * i, 0);
         }
-        // Anchors: twice each page's x plus one interval of 100, so 100, 300 and 500.
+        // Anchors: each page's x plus one interval of 100, so 100, 200 and 300.
         FrameBase.ShowFrame<Gallery>();
 
         // A release slower than MinVelocity still coasts, leftward, into the first anchor.
@@ -161,6 +161,12 @@ public class ExampleTests
 
         Assert.Equal(new Vector2(-100, 0), scroll.content.anchoredPosition);
         Assert.Equal(Vector2.zero, scroll.velocity);
+
+        // Released near the second page, it snaps onto that page.
+        scroll.content.anchoredPosition = new Vector2(-160, 0);
+        gallery.OnEndDrag(new PointerEventData(null));
+        Frames(120, 1 / 60f);
+        Assert.Equal(new Vector2(-200, 0), scroll.content.anchoredPosition);
     }
 
     [Fact]

@@ -6,6 +6,7 @@ using Assets.Game.Scenes.Play;
 using Assets.Game.Scenes.Play.SubFrames;
 using Assets.Game.Tools;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
@@ -66,6 +67,22 @@ public class PlayTests
         var game = At(0);
         game.Run("press PlayButton");
         FingerPointsAt("0x4", 90);
+
+        // The finger slides up, fades, rests and slides up again from its start, 5 a frame.
+        var image = GameFrame.Instanse.TutorialFinger.transform.Find("FingerImage").GetComponent<Image>();
+        for (int i = 0; i < 100 && image.color.a > 0; i++)
+        {
+            EngineHost.RunFrame(0.05f);
+        }
+        for (int i = 0; i < 100 && image.color.a == 0; i++)
+        {
+            EngineHost.RunFrame(0.05f);
+        }
+        for (int i = 0; i < 4; i++)
+        {
+            EngineHost.RunFrame(0.05f);
+        }
+        Assert.Equal(-15f, image.GetComponent<RectTransform>().anchoredPosition.y, 3);
 
         // A move the board allows, but not the one the finger shows.
         Assert.Equal("no change\n", game.Run("swipe 2x0 up"));

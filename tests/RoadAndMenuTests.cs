@@ -116,6 +116,15 @@ public class RoadAndMenuTests
         Assert.Contains("LevelsFrame/LevelDescription: 01 - 16", output);
         Assert.Contains("LevelsFrame/LevelDescription: 17 - 32", output);
 
+        // A swipe to the left turns back a page.
+        foreach (var x in new[] { 400f, 250f, 100f })
+        {
+            Input.SetMouse(new Vector2(x, 400), x > 100);
+            EngineHost.RunFrame(0.05f);
+        }
+        Assert.Contains("LevelsFrame/LevelDescription: 01 - 16", game.Run("show"));
+        game.Run("press RightPage");
+
         output = game.Run("press LevelButton 2");
         Assert.IsType<GameFrame>(FrameBase.TopFrame);
         Assert.Contains("BottomMenu/Level: LEVEL: 18", output);

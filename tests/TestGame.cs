@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using Assets.Game.Controls;
@@ -20,6 +21,10 @@ public static class TestGame
         GooglePlaySavedGamesManager.CloudPath = Application.persistentDataPath;
         EngineHost.Reset();
         FrameEventSystem.Animation.Dispose();
+        // The board tests' clock runs ahead of the real one: the animations' last update is
+        // forgotten, so the next test's clock is not held back by it.
+        typeof(Assets.Game.Animation.AnimationComposite).GetField("_prevTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .SetValue(FrameEventSystem.Animation, DateTime.MinValue);
         GamePrefs.User.ChangeCurrentLanguage(SystemLanguage.English);
         Language.OnLanguageChanged();
         GamePrefs.Quest.Quests.Clear();

@@ -36,6 +36,7 @@ namespace Assets.Game.Animation
             {
                 return false;
             }
+            _prevTime = now;
             for (int i = 0; i < _animations.Count; i++)
             {
                 var anim = _animations[i];

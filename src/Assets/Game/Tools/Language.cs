@@ -1739,7 +1739,7 @@ namespace Assets.Game.Tools
                 {
                     // Keeps the {0} placeholder so the caller's format call works for both
                     // languages.
-                    return "УРОВЕНЬ {0}";
+                    return "УРОВЕНЬ {0} ПРОВАЛЕН";
                 }
             }
             public override string BonusLevelLose

@@ -96,9 +96,8 @@ namespace Assets.Game.Scenes.LevelMap
 
             CandyDirection dir = GameConstants.Vectors.ToCandyDirection(GameConstants.Vectors.ToDirection(startPosition, endPosition));
 
-            // A swipe with no direction turns to the previous page; a right swipe turns to the
-            // next one.
-            if (dir == CandyDirection.None)
+            // A left swipe turns to the previous page; a right swipe turns to the next one.
+            if (dir == CandyDirection.Left)
             {
                 OnLeftPagePressed();
             }

@@ -19,6 +19,7 @@ namespace Assets.Game.Scenes.Play.Controls
         private Vector2 StartPosition;
         private Vector2 EndPosition;
         float Speed = 100;
+        private bool _isRestarting;
 
         private RectTransform _rect;
         private RectTransform FingerImageRect
@@ -83,6 +84,7 @@ namespace Assets.Game.Scenes.Play.Controls
 
             FingerImageRect.anchoredPosition = StartPosition;
             _image.color = new Color(1, 1, 1, 1);
+            _isRestarting = false;
 
             // Copies the anchoredPosition of the object found by name, so that object must be
             // active and uniquely named.
@@ -111,8 +113,9 @@ namespace Assets.Game.Scenes.Play.Controls
                 c.a = a;
                 _image.color = c;
             }
-            else
+            else if (!_isRestarting)
             {
+                _isRestarting = true;
                 StartCoroutine(Restart());
             }
         }
@@ -124,6 +127,7 @@ namespace Assets.Game.Scenes.Play.Controls
 
             FingerImageRect.anchoredPosition = StartPosition;
             _image.color = new Color(1, 1, 1, 1);
+            _isRestarting = false;
         }
     }
 

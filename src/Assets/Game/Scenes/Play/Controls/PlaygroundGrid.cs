@@ -179,8 +179,8 @@ namespace Assets.Game.Scenes.Play.Controls
                 for (int i = 0; i < count; i++) this.TilesToAppend.Add(new TileToAppend { Candy = cInfo });
                 type++; if (type > 8) type = 2;
             }
-            // The initial batch is placed first. The next batch is then placed at once and stays
-            // marked by labels.
+            // The initial batch is labelled first. The second call places it and labels the next
+            // batch.
             this.AppendTiles(ArcadeInitializeCount);
             this.AppendTiles(ArcadeInsertionCount);
         }
@@ -227,17 +227,16 @@ namespace Assets.Game.Scenes.Play.Controls
             if (field.Count < count) count = field.Count;
             foreach (var item in TilesToAppend.Take(count))
             {
-                // The upper bound of Random.Next is exclusive, so the last field cell is never
-                // picked. Two items may also land on the same cell.
-                var tile = field[rnd.Next(0, field.Count - 1)];
+                // Each item takes a field cell of its own.
+                var tile = field[rnd.Next(0, field.Count)];
+                field.Remove(tile);
                 var go = new GameObject("lable");
                 Transform tf = go.transform;
                 tf.SetParent(tile.transform);
                 tf.localPosition = Vector3.zero;
                 tf.localScale = Vector3.one * 0.5f;
-                // The cell takes the candy now, and the label marks it as pending until the next
-                // AppendTiles call.
-                ChangeCandy(tile.Info, item.Candy);
+                // The label marks the cell as pending; the next AppendTiles call places the candy
+                // there.
                 item.Info = tile.Info;
                 item.Lable = tf;
             }
@@ -247,7 +246,7 @@ namespace Assets.Game.Scenes.Play.Controls
         {
             get
             {
-                if (this.MoveAnimation.IsStarted) return false;
+                if (this.MoveAnimation.IsStarted || this.PopAnimation.IsStarted) return false;
                 return this._moves.Count > 0;
             }
         }

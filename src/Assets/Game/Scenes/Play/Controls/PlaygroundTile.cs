@@ -164,6 +164,10 @@ public class PlaygroundTile : CachedBehaviour
         if (this.Right != null && this.Right.Right != null
             && candyType == Right.Candy.Type && candyType == Right.Right.Candy.Type) 
                 return true;
+        //Horizontal Middle
+        if (this.Left != null && this.Right != null
+            && candyType == Left.Candy.Type && candyType == Right.Candy.Type)
+                return true;
         //Vertical Top
         if (this.Top != null && this.Top.Top != null
             && candyType == Top.Candy.Type && candyType == Top.Top.Candy.Type)
@@ -171,6 +175,10 @@ public class PlaygroundTile : CachedBehaviour
         //Vertical Bottom
         if (this.Bottom != null && this.Bottom.Bottom != null
             && candyType == Bottom.Candy.Type && candyType == Bottom.Bottom.Candy.Type) 
+                return true;
+        //Vertical Middle
+        if (this.Top != null && this.Bottom != null
+            && candyType == Top.Candy.Type && candyType == Bottom.Candy.Type)
                 return true;
         return false;
     }

@@ -97,13 +97,10 @@ namespace Assets.Game.Scenes.Play.SubFrames
             else if (_currentStarsCount == 1)
             {
                 Cache.FromTransform("ParticleTop/Star_1").gameObject.SetActive(true);
-                // With three stars, the second and third appear together on the second step, and
-                // the sound for index 1 plays for both. That is why the loop still stops after
-                // _starsCount steps.
-                if (_starsCount == 3)
-                {
-                    Cache.FromTransform("ParticleTop/Star_2").gameObject.SetActive(true);
-                }
+            }
+            else if (_currentStarsCount == 2)
+            {
+                Cache.FromTransform("ParticleTop/Star_2").gameObject.SetActive(true);
             }
             AudioHelper.PlayStar(_currentStarsCount);
             _currentStarsCount++;

@@ -82,10 +82,9 @@ namespace Assets.Game.Scenes.Play.Tools
             {
                 enviroments.Add(new SpriteRotate() { Sprite = enviroments[i].Sprite, RotateY = 180 });
             }
-            // The arrays are assigned crosswise: EnviromentsTree gets Env12–Env15, and
-            // EnviromentsTree2x2 gets the other Env sprites.
-            _enviroments = enviroments2.ToArray();
-            _enviromentTree2x2 = enviroments.ToArray();
+            // EnviromentsTree2x2 gets Env12–Env15, and EnviromentsTree gets the other Env sprites.
+            _enviroments = enviroments.ToArray();
+            _enviromentTree2x2 = enviroments2.ToArray();
 
             // Left-side pieces have no sprites of their own; they reuse the right-side sprite and
             // are marked for a 180 rotation.
