@@ -184,6 +184,9 @@ public class BoardTests
         return grid.Tiles.Cast<PlaygroundTile>().Where(t => t.IsCandy);
     }
 
+    /// <summary>
+    /// The tiles holding an arcade label, after a frame has removed the labels destroyed since.
+    /// </summary>
     private static PlaygroundTile[] Labelled(PlaygroundGrid grid)
     {
         EngineHost.RunFrame();
