@@ -10,10 +10,30 @@ namespace ChartboostSDK
         /// </summary>
         public static int InterstitialsShown { get; private set; }
 
-        public static void ShowInterstitial(string location)
+        public static void showInterstitial(CBLocation location)
         {
             InterstitialsShown++;
             Debug.Log("Chartboost: interstitial shown at " + location);
+        }
+    }
+
+    /// <summary>
+    /// A named place in the game where an ad may show.
+    /// </summary>
+    public class CBLocation
+    {
+        public static readonly CBLocation Default = new CBLocation("Default");
+
+        private readonly string _name;
+
+        private CBLocation(string name)
+        {
+            _name = name;
+        }
+
+        public override string ToString()
+        {
+            return _name;
         }
     }
 }

@@ -13,6 +13,15 @@ namespace UnityEngine
         Menu = 319,
     }
 
+    /// <summary>
+    /// How a newly played clip treats the running one.
+    /// </summary>
+    public enum PlayMode
+    {
+        StopSameLayer = 0,
+        StopAll = 4,
+    }
+
     public enum SystemLanguage
     {
         Afrikaans,

@@ -27,7 +27,7 @@ namespace Assets.Game.Tools
                 return;
             }
 
-            Chartboost.ShowInterstitial("Default");
+            Chartboost.showInterstitial(CBLocation.Default);
             GamePrefs.User.UpdatePrevAdsShowTime();
         }
     }

@@ -17,7 +17,7 @@ namespace Assets.Game.Tools
         /// </summary>
         public static void SheduleNotification()
         {
-            var notifications = AndroidNotifications.instance;
+            var notifications = AndroidNotificationManager.instance;
             notifications.CancelLocalNotification(PlayerPrefs.GetInt(ReminderIdLabel, 0));
             int id = notifications.ScheduleLocalNotification(Language.Instance.InviteTitle, Language.Instance.InviteMessage, ReminderDelaySeconds);
             PlayerPrefs.SetInt(ReminderIdLabel, id);

@@ -3,7 +3,7 @@
 using System;
 using UnityEngine;
 
-public class AndroidNotifications : SA_Singleton<AndroidNotifications>
+public class AndroidNotificationManager : SA_Singleton<AndroidNotificationManager>
 {
     private int _lastId;
 
