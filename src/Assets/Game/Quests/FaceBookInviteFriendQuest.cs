@@ -3,6 +3,7 @@ using Assets.Game.Controls;
 using Assets.Game.Quests.Base;
 using Assets.Game.Quests.Contracts;
 using Assets.Game.Quests.Enums;
+using Assets.Game.Scenes.Play.SubFrames;
 using Assets.Game.Tools;
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
@@ -75,7 +76,7 @@ namespace Assets.Game.Quests
                 // every live invite quest is updated.
                 GamePrefs.User.AppendFbInviteCount(result.Recipients.Count);
                 GamePrefs.Quest.OnFacebookInvited(result.Recipients.Count);
-                FrameBase.FireEvent("QuestRefresh");
+                FrameBase.FireEvent(QuestsFrame.QuestRefreshLabel);
                 GooglePlayAnalitics.InviteFacebookFriends(result.Recipients.Count);
             }
         }

@@ -2,6 +2,7 @@ using Assets.Game.Controls;
 using Assets.Game.Quests.Base;
 using Assets.Game.Quests.Contracts;
 using Assets.Game.Quests.Enums;
+using Assets.Game.Scenes.Play.SubFrames;
 using Assets.Game.Tools;
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
@@ -36,7 +37,7 @@ namespace Assets.Game.Quests
             if (SPFacebook.instance.IsLoggedIn)
             {
                 GamePrefs.Quest.OnFacebookRegistrated();
-                FrameBase.FireEvent("QuestRefresh");
+                FrameBase.FireEvent(QuestsFrame.QuestRefreshLabel);
                 GooglePlayAnalitics.RegistrateFacebook();
             }
         }

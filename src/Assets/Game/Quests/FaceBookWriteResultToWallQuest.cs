@@ -3,6 +3,7 @@ using Assets.Game.Controls;
 using Assets.Game.Quests.Base;
 using Assets.Game.Quests.Contracts;
 using Assets.Game.Quests.Enums;
+using Assets.Game.Scenes.Play.SubFrames;
 using Assets.Game.Tools;
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
@@ -60,7 +61,7 @@ namespace Assets.Game.Quests
                 // Completion is recorded straight after the call returns, not when the post
                 // succeeds. Only an exception thrown here skips it.
                 GamePrefs.Quest.OnFacebookWallWrited();
-                FrameBase.FireEvent("QuestRefresh");
+                FrameBase.FireEvent(QuestsFrame.QuestRefreshLabel);
                 GooglePlayAnalitics.PostToFacebook();
             }
             catch (Exception e)

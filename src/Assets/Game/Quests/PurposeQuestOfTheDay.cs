@@ -83,7 +83,7 @@ namespace Assets.Game.Quests
             // Seeded with Index, so the same index always rolls the same type and factor.
             var random = new System.Random((int)Index);
             // Next takes an exclusive upper bound, so the types are 0 to 2 and factor is 3 to 5.
-            var type = (QuestPurposeType)random.Next(0, 3);
+            var type = (QuestPurposeType)random.Next(0, (int)QuestPurposeType.Max);
             var factor = random.Next(3, 6);
             var count = 0;
             switch (type)

@@ -3,6 +3,7 @@ using Assets.Game.Controls;
 using Assets.Game.Quests.Base;
 using Assets.Game.Quests.Contracts;
 using Assets.Game.Quests.Enums;
+using Assets.Game.Scenes.Play.SubFrames;
 using Assets.Game.Tools;
 using UnityEngine;
 
@@ -62,7 +63,7 @@ namespace Assets.Game.Quests
             // the quest come back after 120 hours.
             ObscuredPrefs.SetInt("RateUsIndex", (int)Index);
             ObscuredPrefs.Save();
-            FrameBase.FireEvent("QuestRefresh");
+            FrameBase.FireEvent(QuestsFrame.QuestRefreshLabel);
         }
 
         public override bool IsCreatable()

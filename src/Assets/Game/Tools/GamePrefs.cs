@@ -568,9 +568,8 @@ namespace Assets.Game.Tools
 			{
 				hasNewQuest = false;
 				var resultQuests = new List<QuestBase>();
-				// Tries quest type values 0 through 8, one per case in CreateFromType; a new quest
-				// type needs this bound raised.
-				for(int i = 0; i < 9; i++)
+				// Tries every quest type below QuestType.Max, one per case in CreateFromType.
+				for(int i = 0; i < (int)QuestType.Max; i++)
 				{
 					var type = (QuestType)(byte)i;
 					var quest = Read(type);

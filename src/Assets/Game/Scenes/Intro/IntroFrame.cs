@@ -229,7 +229,7 @@ namespace Assets.Game.Scenes.Intro
                         
                         if (!isClosed)
                         {
-                            ShowFrame<LoadingPanelFrame>().ShowPannel(() => Application.LoadLevel("PlayScene"));
+                            ShowFrame<LoadingPanelFrame>().ShowPannel(() => Application.LoadLevel(SceneSelector.PlayScene));
                         }
                         else
                         {

@@ -172,12 +172,12 @@ namespace Assets.Game.Scenes.Play.Controls
             var levelsPerType = MathHelper.ExpandNumber(ArcadeLimit, 3, 7).OrderByDescending(a => rnd.Next()).First();
             List<int> tPerType = (from n in levelsPerType orderby rnd.Next() select n).ToList();
             // Types cycle in the range 2 to 8 and wrap back to 2 after 8.
-            byte type = (byte)rnd.Next(2, 8);
+            byte type = (byte)rnd.Next((int)CandyType.Min, (int)CandyType.Max);
             foreach (int count in tPerType)
             {
                 var cInfo = new CandyInfo { Type = (CandyType)type };
                 for (int i = 0; i < count; i++) this.TilesToAppend.Add(new TileToAppend { Candy = cInfo });
-                type++; if (type > 8) type = 2;
+                type++; if (type > (byte)CandyType.Max) type = (byte)CandyType.Min;
             }
             // The initial batch is labelled first. The second call places it and labels the next
             // batch.
