@@ -1,14 +1,13 @@
 using System.Collections.Generic;
 using Assets.Game.Controls;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
 /// Swipe gallery that snaps the scroll content onto the nearest child once a drag is released.
 /// </summary>
-public class Gallery : FrameBase, IBeginDragHandler, IEventSystemHandler, IEndDragHandler
+public class Gallery : FrameBase, IBeginDragHandler, IEndDragHandler
 {
     private ScrollRect _scroll;
     public float Distance = 50.0f;
@@ -32,7 +31,7 @@ public class Gallery : FrameBase, IBeginDragHandler, IEventSystemHandler, IEndDr
 
         _anchors.Clear();
             
-        foreach (Transform child in _scroll.content.transform)
+        foreach (Transform child in _scroll.content)
         {
             var rect = child.GetComponent<RectTransform>();
                 

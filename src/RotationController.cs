@@ -5,7 +5,7 @@ using UnityEngine;
 /// Sends OnRotate whenever the screen size changes. Unity has no rotation event, so the size is
 /// polled every frame.
 /// </summary>
-public class RotationController :UnityEngine.MonoBehaviour
+public class RotationController : MonoBehaviour
 {
     private Vector2 ScreenSize;
     public event EventHandler OnRotate;

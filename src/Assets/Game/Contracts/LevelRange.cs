@@ -46,7 +46,7 @@ namespace Assets.Game.Contracts
             // For example, level 37 maps to tothem 2.
             var tothem = levelIndex/15;
 
-            return FromTothem((TothemType) (byte) tothem);
+            return FromTothem((TothemType) tothem);
         }
 
         public float GetNormalizedPosition(int levelIndex)

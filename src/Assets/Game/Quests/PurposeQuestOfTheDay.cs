@@ -89,7 +89,7 @@ namespace Assets.Game.Quests
             switch (type)
             {
                 case QuestPurposeType.Coins:
-                    count = factor * 1;
+                    count = factor;
                     break;
                 case QuestPurposeType.Levels:
                     count = factor;

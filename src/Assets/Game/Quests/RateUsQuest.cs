@@ -77,8 +77,7 @@ namespace Assets.Game.Quests
 
         public override bool IsCompleted()
         {
-            var index = ObscuredPrefs.GetInt("RateUsIndex", -1);
-            return index == (int)Index;
+            return ObscuredPrefs.GetInt("RateUsIndex", -1) == (int)Index;
         }
 
         public override void Initialize()

@@ -29,12 +29,12 @@ namespace Assets.Game.Tools
 			{
 				// The stored index is capped at 444, the last valid index of a LevelCount-sized
 				// array; a missing key reads as 0, the first level.
-				_selectedLevel = (ObscuredInt)Math.Min(ObscuredPrefs.GetInt(GameConstants.Prefs.GetSelectedLevelName()), 444);									
+				_selectedLevel = Math.Min(ObscuredPrefs.GetInt(GameConstants.Prefs.GetSelectedLevelName()), 444);									
 				// A selected level that already has 3 stars is replaced by the first level with
 				// zero stars, so startup lands on unfinished work.
 				if(GetStars(SelectedLevel) == 3)
 				{
-					_selectedLevel = (ObscuredInt)GetFirstNotComplitedLevel();
+					_selectedLevel = GetFirstNotComplitedLevel();
 				}
 
 
@@ -56,7 +56,7 @@ namespace Assets.Game.Tools
 			public static int SelectedLevel
 			{
 				get { return _selectedLevel; }
-				set { _selectedLevel = (ObscuredInt) value; }
+				set { _selectedLevel = value; }
 			}
 
 			public static Assets.Game.Contracts.SaveInfo CurrentState
@@ -68,8 +68,7 @@ namespace Assets.Game.Tools
 					if(_currentState == null && ObscuredPrefs.HasKey(GetCurrentStateLabel()))
 					{
 						string saveData = ObscuredPrefs.GetString(GetCurrentStateLabel());						
-						var info = new Assets.Game.Contracts.SaveInfo();
-						_currentState = info.Deserialize(SaveProperties.ReadValuesFromString(new StringReader(saveData)));
+						_currentState = new Assets.Game.Contracts.SaveInfo().Deserialize(SaveProperties.ReadValuesFromString(new StringReader(saveData)));
 					}			
 					return _currentState;
 				}
@@ -571,7 +570,7 @@ namespace Assets.Game.Tools
 				// Tries every quest type below QuestType.Max, one per case in CreateFromType.
 				for(int i = 0; i < (int)QuestType.Max; i++)
 				{
-					var type = (QuestType)(byte)i;
+					var type = (QuestType)i;
 					var quest = Read(type);
 					// Empty means nothing stored or a fresh quest; it is initialized and saved
 					// only if IsCreatable allows, otherwise skipped this time.
@@ -753,7 +752,7 @@ namespace Assets.Game.Tools
 				{
 					// SetReward calls Save by default, so false defers the write to the single
 					// Save below.
-					SetReward((RewardType)(byte)item.Type, item.Count, false);
+					SetReward(item.Type, item.Count, false);
 				}
 				ObscuredPrefs.Save();
 			}

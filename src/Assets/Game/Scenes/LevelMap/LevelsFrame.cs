@@ -223,7 +223,7 @@ namespace Assets.Game.Scenes.LevelMap
                     levelBtn.Destination = ButtonDestination.Left;
                 }
 
-                levelBtn.SetLevel((byte)_currentPage, currLevelNum, currStarCount, true);
+                levelBtn.SetLevel(_currentPage, currLevelNum, currStarCount, true);
                 levelBtn.SetSelected(isSelected, isSelected ? ButtonSelectedSprite : ButtonArrowSprite);
             }
 

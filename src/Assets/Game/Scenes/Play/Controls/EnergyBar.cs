@@ -18,15 +18,15 @@ namespace Assets.Game.Scenes.Play.Controls
 
         private EnergyInfo _energy;
         private ObscuredInt _currentMoveCount;
-        private ObscuredInt _energyOffset = (ObscuredInt)0;
+        private ObscuredInt _energyOffset = 0;
 
         public bool IsStarted = false;
         
         public void Init(EnergyInfo info)
         {
             _energy = info;
-            _currentMoveCount = (ObscuredInt)0;
-            _energyOffset = (ObscuredInt)0;
+            _currentMoveCount = 0;
+            _energyOffset = 0;
 
             RefreshStars();
 

@@ -50,7 +50,7 @@ namespace Assets.Game.Scenes.Play.Controls
             }
         }
 
-        public void Set(string name, CandyDirection direction)
+        public void Set(string tileName, CandyDirection direction)
         {
             // A direction not listed keeps the previous offsets and rotation. The arrow turns to
             // point the way of the swipe.
@@ -88,9 +88,9 @@ namespace Assets.Game.Scenes.Play.Controls
 
             // Copies the anchoredPosition of the object found by name, so that object must be
             // active and uniquely named.
-            var parentTransform = GameObject.Find(name).GetComponent<RectTransform>();
+            var tileTransform = GameObject.Find(tileName).GetComponent<RectTransform>();
 
-            GetComponent<RectTransform>().anchoredPosition = parentTransform.anchoredPosition;
+            GetComponent<RectTransform>().anchoredPosition = tileTransform.anchoredPosition;
         }
 
         public void Update()
@@ -104,14 +104,14 @@ namespace Assets.Game.Scenes.Play.Controls
             else if (_image.color.a > 0)
             {
                 // Alpha drops 1.7 per second, so a full fade takes about 0.6 s.
-                var a = _image.color.a - 1.7f * Time.deltaTime;
+                var alpha = _image.color.a - 1.7f * Time.deltaTime;
 
-                if (a < 0)
-                    a = 0;
+                if (alpha < 0)
+                    alpha = 0;
 
-                var c = _image.color;
-                c.a = a;
-                _image.color = c;
+                var color = _image.color;
+                color.a = alpha;
+                _image.color = color;
             }
             else if (!_isRestarting)
             {

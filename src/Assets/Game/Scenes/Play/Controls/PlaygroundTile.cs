@@ -52,12 +52,12 @@ public class PlaygroundTile : CachedBehaviour
 
     public PlaygroundTile Left
     {
-        get { return Info.ColumnIndex > 0 ? Playground.Tiles[Info.ColumnIndex - 1, (int)Info.RowIndex] : null; }
+        get { return Info.ColumnIndex > 0 ? Playground.Tiles[Info.ColumnIndex - 1, Info.RowIndex] : null; }
     }
 
     public PlaygroundTile Right
     {
-        get { return Info.ColumnIndex < Playground.Tiles.GetUpperBound(0) ? Playground.Tiles[Info.ColumnIndex + 1, (int)Info.RowIndex] : null; }
+        get { return Info.ColumnIndex < Playground.Tiles.GetUpperBound(0) ? Playground.Tiles[Info.ColumnIndex + 1, Info.RowIndex] : null; }
     }
 
     public PlaygroundTile Top

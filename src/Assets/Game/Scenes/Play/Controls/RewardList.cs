@@ -36,7 +36,7 @@ public class RewardList : CachedBehaviour
         for (int i = 0; i < Math.Min(4, rewards.Count); i++)
         {
             this._items[i].SetXPosition(X + Xstep * i);
-            this._items[i].SetReward(rewards[i].ToSprite(), (int)rewards[i].Count);
+            this._items[i].SetReward(rewards[i].ToSprite(), rewards[i].Count);
         }
     }
 }

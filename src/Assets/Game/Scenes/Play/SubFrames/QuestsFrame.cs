@@ -24,8 +24,7 @@ namespace Assets.Game.Scenes.Play.SubFrames
             switch (eventName)
             {
                 case "BackButton":
-                    var f = GetFrameFromStack<GameFrame>();
-                    f.HideQuests();
+                    GetFrameFromStack<GameFrame>().HideQuests();
                     break;
 
                 case QuestRefreshLabel:
@@ -84,7 +83,7 @@ namespace Assets.Game.Scenes.Play.SubFrames
             var rt = _questBodyTransform.gameObject.GetComponent<RectTransform>();
             // The body is given two spare rows of height, e.g. 5 quests with a 100 offset gives
             // 700.
-            var h = (int)(QuestYOffset * (quests.Count + 2));
+            var h = QuestYOffset * (quests.Count + 2);
             rt.sizeDelta = new Vector2(420, h);
 
 
@@ -104,11 +103,10 @@ namespace Assets.Game.Scenes.Play.SubFrames
                     {
                         count++;
                     }
-                    var q = (GameObject)Instantiate(QuestItemPrefub);
-                    q.transform.SetParent(_questBodyTransform);
-                    q.transform.localPosition = new Vector3(0, startY, 0);
-                    var qs = q.GetComponent<QuestItem>();
-                    qs.RefreshQuest(quest);
+                    var questItem = (GameObject)Instantiate(QuestItemPrefub);
+                    questItem.transform.SetParent(_questBodyTransform);
+                    questItem.transform.localPosition = new Vector3(0, startY, 0);
+                    questItem.GetComponent<QuestItem>().RefreshQuest(quest);
                     startY -= QuestYOffset;
                 }
             }
