@@ -36,8 +36,8 @@ namespace Assets.Game.Contracts
             SaveProperties props = null;
             while (reader.Peek() != -1)
             {
-                string str = reader.ReadLine();
-                switch (str)
+                string line = reader.ReadLine();
+                switch (line)
                 {
                     case BeginDocument:
                         props = new SaveProperties();
@@ -48,9 +48,9 @@ namespace Assets.Game.Contracts
                             string value = String.Empty;
                             // Value lines are joined without separators, so a multi-line value
                             // loses its line breaks. No value line may equal "ep_".
-                            for (var str2 = reader.ReadLine(); str2 != null && str2 != EndProperty; str2 = reader.ReadLine())
+                            for (var valueLine = reader.ReadLine(); valueLine != null && valueLine != EndProperty; valueLine = reader.ReadLine())
                             {
-                                value += str2;
+                                value += valueLine;
                             }
                             // A repeated key within one document makes Dictionary.Add throw.
                             props._properties.Add(key, new SavePropertyItem { Value = value });
@@ -61,7 +61,7 @@ namespace Assets.Game.Contracts
                             string name = reader.ReadLine();
                             // Each nested call returns a child at its "ed_" and returns null at
                             // the group's "ec_", which ends this loop.
-                            for (var props2 = ReadValuesFromString(reader); props2 != null; props2 = ReadValuesFromString(reader))
+                            for (var child = ReadValuesFromString(reader); child != null; child = ReadValuesFromString(reader))
                             {
                                 List<SaveProperties> list;
                                 if (!props._childObjects.TryGetValue(name, out list))
@@ -69,7 +69,7 @@ namespace Assets.Game.Contracts
                                     list = new List<SaveProperties>();
                                     props._childObjects.Add(name, list);
                                 }
-                                list.Add(props2);
+                                list.Add(child);
                             }
                         }
                         break;

@@ -143,11 +143,11 @@ namespace Assets.Game.Tools
 				return "CurrentState";
 			}
 
-			public static void RemoveCurrentState(int levelSeed, bool forse = false)
+			public static void RemoveCurrentState(int levelSeed, bool force = false)
 			{
-				// Without forse the save is only dropped when it belongs to the given seed, so a
+				// Without force the save is only dropped when it belongs to the given seed, so a
 				// finished level cannot erase another level's game in progress.
-				if(!forse)
+				if(!force)
 				{
 					if(CurrentState == null)
 					{
@@ -265,19 +265,19 @@ namespace Assets.Game.Tools
 			/// </summary>
 			public static byte[] GetLevels()
 			{
-				var chars = ObscuredPrefs.GetByteArray(GameConstants.Prefs.GetLevelsName(), 0, LevelCount);
+				var stars = ObscuredPrefs.GetByteArray(GameConstants.Prefs.GetLevelsName(), 0, LevelCount);
 
 				// A stored array of another length, for example 400 bytes from a shorter level
 				// list, is padded with zeros or truncated to 445 and written back.
-				if(chars.Length != LevelCount)
+				if(stars.Length != LevelCount)
 				{
-					byte[] newChars = new byte[LevelCount];
-					Array.Copy(chars, newChars, Math.Min(chars.Length, newChars.Length));
-					chars = newChars;
-					SetLevels(chars);
+					byte[] resized = new byte[LevelCount];
+					Array.Copy(stars, resized, Math.Min(stars.Length, resized.Length));
+					stars = resized;
+					SetLevels(stars);
 				}
 				
-				return chars;
+				return stars;
 			}
 
 			/// <summary>

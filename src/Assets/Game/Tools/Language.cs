@@ -585,12 +585,12 @@ namespace Assets.Game.Tools
             {
                 // The component's GameObject name is the lookup key. A Text whose name has no
                 // entry comes back as an empty string and is skipped.
-                string key = Instance.Translate(txt.name);
+                string translation = Instance.Translate(txt.name);
                 // An empty result means "no translation", so the existing text is kept. As a side
                 // effect, a catalogue value of "" can never be used to blank a label.
-                if (!string.IsNullOrEmpty(key))
+                if (!string.IsNullOrEmpty(translation))
                 {
-                    txt.text = key;
+                    txt.text = translation;
                 }
             }
         }

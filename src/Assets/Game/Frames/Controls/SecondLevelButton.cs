@@ -50,14 +50,14 @@ namespace Assets.Game.Frames.Controls
         public void SetLevel(byte page, ushort level, byte stars, bool isPaid)
         {
             Level = level;
-            string id = (level + 1).ToString();
+            string label = (level + 1).ToString();
             
-            if (id.Length < 2)
+            if (label.Length < 2)
             {
-                id = "0" + id;
+                label = "0" + label;
             }
 
-            Cache.FromText(TextComponent).text = id;
+            Cache.FromText(TextComponent).text = label;
 
             Cache.FromImage(Star1Component).color = NotActiveStarColor;
             Cache.FromImage(Star2Component).color = NotActiveStarColor;

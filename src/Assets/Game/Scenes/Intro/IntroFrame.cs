@@ -22,8 +22,8 @@ namespace Assets.Game.Scenes.Intro
 
         private bool _isNotFirst = false;
 
-        private ListBehaviour List;
-        private ScrollRect Scroll;
+        private ListBehaviour _list;
+        private ScrollRect _scroll;
 
         public static bool ShowAnimation = false;
 
@@ -72,17 +72,17 @@ namespace Assets.Game.Scenes.Intro
                 this._tothems = lst.OrderBy(p => p.TothemType).ToDictionary(p => p.TothemType, p => p);
             }
 
-            if (List == null)
+            if (_list == null)
             {
-                List =
+                _list =
                     this.LevelSelectorPanel.FindChild("ScrollRect")
                         .FindChild("List")
                         .GetComponent<ListBehaviour>();
             }
 
-            if (Scroll == null)
+            if (_scroll == null)
             {
-                Scroll =
+                _scroll =
                     this.LevelSelectorPanel.FindChild("ScrollRect")
                         .GetComponent<ScrollRect>();
             }
@@ -207,7 +207,7 @@ namespace Assets.Game.Scenes.Intro
                     if (levelIndex != -1 && levelIndex <= GamePrefs.Levels.GetFirstNotComplitedLevel())
                     {
                         GamePrefs.Levels.SelectedLevel = levelIndex;
-                        this.List.RefreshLevels(this.LastTothem);
+                        this._list.RefreshLevels(this.LastTothem);
                     }
                     break;
 
@@ -328,8 +328,8 @@ namespace Assets.Game.Scenes.Intro
                 image.enabled = false;
             }
 
-            Scroll.verticalScrollbar.gameObject.SetActive(true);
-            Scroll.enabled = true;
+            _scroll.verticalScrollbar.gameObject.SetActive(true);
+            _scroll.enabled = true;
 
             var currentRange = LevelRange.FromTothem(tothem.TothemType);
 
@@ -338,12 +338,12 @@ namespace Assets.Game.Scenes.Intro
             // open one lists its levels with a Play button.
             if (isClosed)
             {
-                this.List.RefreshTothems(this._tothems);
+                this._list.RefreshTothems(this._tothems);
                 Cache.FromText("SelectLevelFrame/PlayButton/Text").text = Language.Instance.CloseLabel;
             }
             else
             {
-                this.List.RefreshLevels(tothem);
+                this._list.RefreshLevels(tothem);
                 if (align)
                 {
                     this.StartCoroutine(AlignLevelSelector(tothem));
@@ -355,7 +355,7 @@ namespace Assets.Game.Scenes.Intro
             Cache.FromTransform("SelectLevelFrame/SelectLevelLabel").gameObject.SetActive(!isClosed);
             Cache.FromTransform("SelectLevelFrame/ThreeStarsLabel").gameObject.SetActive(isClosed);
 
-            Scroll.verticalNormalizedPosition = currentRange.GetNormalizedPosition(GamePrefs.Levels.SelectedLevel);
+            _scroll.verticalNormalizedPosition = currentRange.GetNormalizedPosition(GamePrefs.Levels.SelectedLevel);
 
             this.SubscribeButtons();
         }
@@ -370,7 +370,7 @@ namespace Assets.Game.Scenes.Intro
 
             // Scrolls so the selected row is near the top: the 4th level of a range with 80-unit
             // rows gives y = 3*80+100 = 340.
-            this.List.Rectangle.anchoredPosition = new Vector2(this.List.Rectangle.anchoredPosition.x, idx*this.LevelItemPrefab.sizeDelta.y + 100);
+            this._list.Rectangle.anchoredPosition = new Vector2(this._list.Rectangle.anchoredPosition.x, idx*this.LevelItemPrefab.sizeDelta.y + 100);
         }
 
         private IEnumerator AlignTothemSelector(TothemInfo tothem)

@@ -165,41 +165,41 @@ namespace Assets.Game.Scenes.LevelMap
             // level order on the page.
             if (_levelButtons == null)
             {
-                List<SecondLevelButton> btns = new List<SecondLevelButton>();
+                List<SecondLevelButton> buttons = new List<SecondLevelButton>();
 
                 foreach (var btn in gameObject.transform.GetComponentsInChildren<SecondLevelButton>(true))
                 {
-                    btns.Add(btn);
+                    buttons.Add(btn);
                 }
 
-                _levelButtons = btns;
+                _levelButtons = buttons;
             }
 
             // The first level on the page is page times button count, so page 2 with 16 buttons
             // starts at index 32.
-            int fromLevelNumber = _currentPage * _levelButtons.Count;
+            int firstLevelIndex = _currentPage * _levelButtons.Count;
 
-            string descr = (fromLevelNumber + 1).ToString();
+            string rangeLabel = (firstLevelIndex + 1).ToString();
 
             // Pads the displayed start number to two digits, e.g. "01 - 16" for page 0.
-            if (fromLevelNumber < 9)
+            if (firstLevelIndex < 9)
             {
-                descr = "0" + descr;
+                rangeLabel = "0" + rangeLabel;
             }
 
-            descr = descr + " - " + (fromLevelNumber + _levelButtons.Count);
+            rangeLabel = rangeLabel + " - " + (firstLevelIndex + _levelButtons.Count);
 
-            Cache.FromText("LevelDescription").text = descr;
+            Cache.FromText("LevelDescription").text = rangeLabel;
 
             var allLevels = GamePrefs.Levels.GetLevels();
 
             for (int i = 0; i < _levelButtons.Count; i++)
             {
-                ushort currLevelNum = (ushort)(fromLevelNumber + i);
+                ushort levelIndex = (ushort)(firstLevelIndex + i);
                 // allLevels must hold an entry for every index up to (MaxPageNumber+1) times the
                 // button count, minus 1.
-                byte currStarCount = allLevels[currLevelNum];
-                bool isSelected = GamePrefs.Levels.SelectedLevel == currLevelNum;
+                byte currStarCount = allLevels[levelIndex];
+                bool isSelected = GamePrefs.Levels.SelectedLevel == levelIndex;
 
                 var levelBtn = _levelButtons[i];
 
@@ -223,13 +223,13 @@ namespace Assets.Game.Scenes.LevelMap
                     levelBtn.Destination = ButtonDestination.Left;
                 }
 
-                levelBtn.SetLevel(_currentPage, currLevelNum, currStarCount, true);
+                levelBtn.SetLevel(_currentPage, levelIndex, currStarCount, true);
                 levelBtn.SetSelected(isSelected, isSelected ? ButtonSelectedSprite : ButtonArrowSprite);
             }
 
             // The left arrow is highlighted except on the first page, and the right arrow except
             // on the last.
-            Cache.FromCache<PageSelectorButton>(LeftPage).SetState(fromLevelNumber != 0);
+            Cache.FromCache<PageSelectorButton>(LeftPage).SetState(firstLevelIndex != 0);
             Cache.FromCache<PageSelectorButton>(RightPage).SetState(_currentPage < MaxPageNumber);
         }
     }

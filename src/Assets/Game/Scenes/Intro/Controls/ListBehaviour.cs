@@ -24,14 +24,14 @@ namespace Assets.Game.Scenes.Intro.Controls
         /// </summary>
         public void RefreshLevels(TothemInfo tothem)
         {
-            int firstLevelIndex = GamePrefs.Levels.GetFirstNotComplitedLevel();
+            int firstNotCompletedLevel = GamePrefs.Levels.GetFirstNotComplitedLevel();
             var range = LevelRange.FromTothem(tothem.TothemType);
 
             CheckListItems(range.LevelCount);
             Debug.Log("AAAAAAA" + range.LevelCount);
             for (int i = 0; i < range.LevelCount; i++)
             {
-                _items[i].SetAsLevel(i, range.LevelFrom + i, firstLevelIndex);
+                _items[i].SetAsLevel(i, range.LevelFrom + i, firstNotCompletedLevel);
             }
         }
 

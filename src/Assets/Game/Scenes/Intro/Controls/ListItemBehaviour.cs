@@ -38,10 +38,10 @@ namespace Assets.Game.Scenes.Intro.Controls
         /// </summary>
         public void SetAsTothem(int buttonIndex, TothemInfo tothemInfo)
         {
-            // Children and sprites must be cached before SetActive and SetPosition touch them.
+            // Children and sprites must be cached before ShowLevelParts and SetPosition touch them.
             CheckCaches();
 
-            this.SetActive(false);
+            this.ShowLevelParts(false);
 
             SetPosition(buttonIndex);
 
@@ -62,11 +62,11 @@ namespace Assets.Game.Scenes.Intro.Controls
         /// Turns the row into a level entry; levelIndex is zero-based and shown one-based, so index
         /// 0 reads as level 1.
         /// </summary>
-        public void SetAsLevel(int buttonIndex, int levelIndex, int maxLevel)
+        public void SetAsLevel(int buttonIndex, int levelIndex, int firstNotCompletedLevel)
         {
             CheckCaches();
 
-            this.SetActive(true);
+            this.ShowLevelParts(true);
 
             SetPosition(buttonIndex);
 
@@ -76,9 +76,9 @@ namespace Assets.Game.Scenes.Intro.Controls
 
             _selectedImage.enabled = GamePrefs.Levels.SelectedLevel == levelIndex;
 
-            // Levels past maxLevel show three lock icons instead of stars, whatever stars are
-            // stored for them.
-            if (levelIndex > maxLevel)
+            // Levels past firstNotCompletedLevel show three lock icons instead of stars, whatever
+            // stars are stored for them.
+            if (levelIndex > firstNotCompletedLevel)
             {
                 for (int i = 0; i < 3; i++)
                 {
@@ -179,7 +179,7 @@ namespace Assets.Game.Scenes.Intro.Controls
         /// Shows the level parts and hides the tothem parts, or the reverse; the two sets are never
         /// visible together.
         /// </summary>
-        private void SetActive(bool isLevel)
+        private void ShowLevelParts(bool isLevel)
         {
             for (int i = 0; i < 3; i++)
             {

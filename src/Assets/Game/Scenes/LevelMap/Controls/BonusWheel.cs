@@ -128,7 +128,7 @@ namespace Assets.Game.Scenes.LevelMap.Controls
             {
                 _currentWheelSpeed = 0;
 
-                SetBonus();
+                FinishSpin();
 
                 return;
             }
@@ -137,7 +137,7 @@ namespace Assets.Game.Scenes.LevelMap.Controls
             Cache.FromTransform("Wheel").rotation = Quaternion.Euler(0, 0, Convert.ToInt32(_currentZ));
         }
 
-        private void SetBonus()
+        private void FinishSpin()
         {
             _state = WheelState.None;
             FrameBase.FireEvent(OnWheelStopped);
