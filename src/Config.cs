@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
-using Assets.Game.Tools;
 using UnityEngine;
 
 /// <summary>

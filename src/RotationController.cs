@@ -7,19 +7,19 @@ using UnityEngine;
 /// </summary>
 public class RotationController : MonoBehaviour
 {
-    private Vector2 ScreenSize;
+    private Vector2 _screenSize;
     public event EventHandler OnRotate;
 
     private void Start()
     {
-        ScreenSize = new Vector2(Screen.width, Screen.height);
+        _screenSize = new Vector2(Screen.width, Screen.height);
     }
 
     private void Update()
     {
-        if (Screen.width != ScreenSize.x || Screen.height != ScreenSize.y)
+        if (Screen.width != _screenSize.x || Screen.height != _screenSize.y)
         {
-            ScreenSize = new Vector2(Screen.width, Screen.height);
+            _screenSize = new Vector2(Screen.width, Screen.height);
             if (OnRotate != null)
             {
                 // Sent after the new size is stored, so a handler that reads Screen sees the size

@@ -7,7 +7,7 @@ using UnityEngine;
 public class Timer : MonoBehaviour
 {
     public float Timeout;
-    private float _Time;
+    private float _elapsed;
     public bool StopAfterTimeout = true;
 
     public event EventHandler OnTimeout;
@@ -22,13 +22,13 @@ public class Timer : MonoBehaviour
     public void Run()
     {
         IsStarted = true;
-        _Time = 0;
+        _elapsed = 0;
     }
 
     public void Stop()
     {
         IsStarted = false;
-        _Time = 0;
+        _elapsed = 0;
     }
 
     public void Pause()
@@ -46,8 +46,8 @@ public class Timer : MonoBehaviour
     {
         if (IsStarted)
         {
-            _Time += Time.deltaTime;
-            if (_Time > Timeout)
+            _elapsed += Time.deltaTime;
+            if (_elapsed > Timeout)
             {
                 if (OnTimeout != null)
                 {
@@ -55,7 +55,7 @@ public class Timer : MonoBehaviour
                 }
                 // The count restarts from zero, so when StopAfterTimeout is false the event
                 // repeats every Timeout seconds.
-                _Time = 0;
+                _elapsed = 0;
                 if (StopAfterTimeout)
                 {
                     Stop();

@@ -5,7 +5,6 @@ using Assets.Game.Quests.Enums;
 using Assets.Game.Tools;
 using UnityEngine;
 
-using AntiCheat = CodeStage.AntiCheat;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 namespace Assets.Game.Quests

@@ -7,7 +7,6 @@ using Assets.Game.Scenes.Play.SubFrames;
 using Assets.Game.Tools;
 using UnityEngine;
 
-using AntiCheat = CodeStage.AntiCheat;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 namespace Assets.Game.Quests

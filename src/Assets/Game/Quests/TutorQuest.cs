@@ -2,7 +2,6 @@ using Assets.Game.Quests.Base;
 using Assets.Game.Quests.Contracts;
 using Assets.Game.Quests.Enums;
 using Assets.Game.Tools;
-using AntiCheat = CodeStage.AntiCheat;
 
 namespace Assets.Game.Quests
 {

@@ -21,7 +21,7 @@ namespace Assets.Game.Animation.Base
         /// Updates animation
         /// </summary>
         /// <param name="now"></param>
-        /// <returns>Should return true if animation is finished</returns>
+        /// <returns>True while the animation goes on, false once it is finished</returns>
         bool OnAnimationUpdate(DateTime now);
 
         /// <summary>

@@ -43,7 +43,7 @@ namespace Assets.Game.Scenes.Play
         /// Index of the next row in the ShowFinger tables; PrepareFinger resets it to 0 and each
         /// accepted tutorial move adds one.
         /// </summary>
-        private int tutorial_count;
+        private int _tutorialStep;
 
         public override void Activate()
         {
@@ -136,7 +136,7 @@ namespace Assets.Game.Scenes.Play
                     break;
 
                 case "UndoButton":
-                    // Undo is blocked on tutorial levels, because tutorial_count only moves
+                    // Undo is blocked on tutorial levels, because _tutorialStep only moves
                     // forward and could not follow an undone move.
                     if (!GamePrefs.Levels.IsTutorLevel(Grid.Level.LevelIndex) && Grid.IsUndoable)
                     {
@@ -154,13 +154,13 @@ namespace Assets.Game.Scenes.Play
 
                 case "ButtonLeft":
                     {
-                        DebugText(-1);
+                        StepDebugLevel(-1);
                     }
                     break;
 
                 case "ButtonRight":
                     {
-                        DebugText(1);
+                        StepDebugLevel(1);
                     }
                     break;
 
@@ -175,44 +175,44 @@ namespace Assets.Game.Scenes.Play
         }
 
         /// <summary>
-        /// Debug picker: steps the typed level by append and starts it. Text that is not a number
+        /// Debug picker: steps the typed level by step and starts it. Text that is not a number
         /// resets to 0 without the step. "460" plus 1 gives 0, and "0" minus 1 gives 69.
         /// </summary>
-        private void DebugText(int append)
+        private void StepDebugLevel(int step)
         {
             var input = Cache.FromText("DebugLevel/InputField/Text");
-            int intValue;
-            var parsed = int.TryParse(input.text, out intValue);
+            int level;
+            var parsed = int.TryParse(input.text, out level);
             if (!parsed)
             {
-                intValue = 0;
+                level = 0;
             }
             else
             {
-                intValue += append;
+                level += step;
             }
 
-            if (intValue > 460)
+            if (level > 460)
             {
-                intValue = 0;
+                level = 0;
             }
-            else if (intValue < 0)
+            else if (level < 0)
             {
-                intValue = 69;
+                level = 69;
             }
 
             var inputField = Cache.FromCache<InputField>("DebugLevel/InputField");
-            inputField.text = "" + intValue;
+            inputField.text = "" + level;
 
 
 
             // SelectedLevel has to be set first, because OnStartGame reads the level from it.
-            GamePrefs.Levels.SelectedLevel = intValue;
+            GamePrefs.Levels.SelectedLevel = level;
             OnStartGame(showAds: true);
 
-            var txtLevel = Cache.FromText("DebugLevel/Seed");
+            var seedText = Cache.FromText("DebugLevel/Seed");
             // Read after the restart, so it shows the Number of the level just started.
-            txtLevel.text = Cache.FromCache<PlaygroundGrid>("Grid").Level.Number.ToString();
+            seedText.text = Cache.FromCache<PlaygroundGrid>("Grid").Level.Number.ToString();
         }
 
         public override void OnEvent(string eventName)
@@ -300,12 +300,12 @@ namespace Assets.Game.Scenes.Play
 
             PlaygroundTile tile = null;
             // The first non-null tile whose box holds the point wins.
-            foreach (var obj in Grid.Tiles)
+            foreach (var candidate in Grid.Tiles)
             {
-                if (obj == null) continue;
-                if (obj.IsBoxCollide(position))
+                if (candidate == null) continue;
+                if (candidate.IsBoxCollide(position))
                 {
-                    tile = obj;
+                    tile = candidate;
                     break;
                 }
             }
@@ -334,12 +334,12 @@ namespace Assets.Game.Scenes.Play
             var endPosition = Vectors.ConvertToTransformPosition(_gridTransform, endMousePosition);
 
             PlaygroundTile tile = null;
-            foreach (var obj in Grid.Tiles)
+            foreach (var candidate in Grid.Tiles)
             {
-                if (obj == null) continue;
-                if (obj.IsBoxCollide(startPosition))
+                if (candidate == null) continue;
+                if (candidate.IsBoxCollide(startPosition))
                 {
-                    tile = obj;
+                    tile = candidate;
                     break;
                 }
             }
@@ -368,193 +368,193 @@ namespace Assets.Game.Scenes.Play
 
         /// <summary>
         /// Tutorial filter for levels 0, 5, 15 and 30 on the board. Each row checks the move just made
-        /// (tile levelKey, direction levelDir) and then points the finger at the next hint
-        /// (levelName, levelDir2). A row's key and direction equal the previous row's name and
-        /// levelDir2. Row 0 has key equal to name, because PrepareFinger uses it to place the first
-        /// hint. Other levels get the route back unchanged.
+        /// (expectedTile, expectedDirection) and then points the finger at the next hint (hintTile,
+        /// hintDirection). A row's expected tile and direction equal the previous row's hint. Row 0
+        /// expects its own hint, because PrepareFinger uses it to place the first hint. Other levels
+        /// get the route back unchanged.
         /// </summary>
         public TileRoute ShowFinger(PlaygroundTile selectedTile, CandyDirection direction, TileRoute route)
         {
-            string levelName = null;
-            string levelKey = null;
-            CandyDirection? levelDir = null;
-            CandyDirection? levelDir2 = null;
+            string hintTile = null;
+            string expectedTile = null;
+            CandyDirection? expectedDirection = null;
+            CandyDirection? hintDirection = null;
 
             var isTutorLevel = false;
             switch (Grid.Level.LevelIndex)
             {
                 case 0:
                     isTutorLevel = true;
-                    switch (tutorial_count)
+                    switch (_tutorialStep)
                     {
                         case 0:
                             {
-                                levelName = "0x4";
-                                levelKey = "0x4";
-                                levelDir = CandyDirection.Top;
-                                levelDir2 = CandyDirection.Top;
+                                hintTile = "0x4";
+                                expectedTile = "0x4";
+                                expectedDirection = CandyDirection.Top;
+                                hintDirection = CandyDirection.Top;
                             }
                             break;
                         case 1:
                             {
-                                levelName = "1x4";
-                                levelKey = "0x4";
-                                levelDir = CandyDirection.Top;
-                                levelDir2 = CandyDirection.Top;
+                                hintTile = "1x4";
+                                expectedTile = "0x4";
+                                expectedDirection = CandyDirection.Top;
+                                hintDirection = CandyDirection.Top;
                             }
                             break;
                         case 2:
                             {
-                                levelName = "2x4";
-                                levelKey = "1x4";
-                                levelDir = CandyDirection.Top;
-                                levelDir2 = CandyDirection.Top;
+                                hintTile = "2x4";
+                                expectedTile = "1x4";
+                                expectedDirection = CandyDirection.Top;
+                                hintDirection = CandyDirection.Top;
                             }
                             break;
                         case 3:
                             {
-                                levelName = "3x1";
-                                levelKey = "2x4";
-                                levelDir = CandyDirection.Top;
-                                levelDir2 = CandyDirection.Left;
+                                hintTile = "3x1";
+                                expectedTile = "2x4";
+                                expectedDirection = CandyDirection.Top;
+                                hintDirection = CandyDirection.Left;
                             }
                             break;
                     }
                     break;
                 case 5:
                     isTutorLevel = true;
-                    switch (tutorial_count)
+                    switch (_tutorialStep)
                     {
                         case 0:
                             {
-                                levelName = "2x5";
-                                levelKey = "2x5";
-                                levelDir = CandyDirection.Top;
-                                levelDir2 = CandyDirection.Top;
+                                hintTile = "2x5";
+                                expectedTile = "2x5";
+                                expectedDirection = CandyDirection.Top;
+                                hintDirection = CandyDirection.Top;
                             }
                             break;
                         case 1:
                             {
-                                levelName = "3x5";
-                                levelKey = "2x5";
-                                levelDir = CandyDirection.Top;
-                                levelDir2 = CandyDirection.Top;
+                                hintTile = "3x5";
+                                expectedTile = "2x5";
+                                expectedDirection = CandyDirection.Top;
+                                hintDirection = CandyDirection.Top;
                             }
                             break;
                         case 2:
                             {
-                                levelName = "4x1";
-                                levelKey = "3x5";
-                                levelDir = CandyDirection.Top;
-                                levelDir2 = CandyDirection.Left;
+                                hintTile = "4x1";
+                                expectedTile = "3x5";
+                                expectedDirection = CandyDirection.Top;
+                                hintDirection = CandyDirection.Left;
                             }
                             break;
                         case 3:
                             {
-                                levelName = "4x2";
-                                levelKey = "4x1";
-                                levelDir = CandyDirection.Left;
-                                levelDir2 = CandyDirection.Left;
+                                hintTile = "4x2";
+                                expectedTile = "4x1";
+                                expectedDirection = CandyDirection.Left;
+                                hintDirection = CandyDirection.Left;
                             }
                             break;
                     }
                     break;
                 case 15:
                     isTutorLevel = true;
-                    switch (tutorial_count)
+                    switch (_tutorialStep)
                     {
                         case 0:
                             {
-                                levelName = "3x3";
-                                levelKey = "3x3";
-                                levelDir = CandyDirection.Left;
-                                levelDir2 = CandyDirection.Left;
+                                hintTile = "3x3";
+                                expectedTile = "3x3";
+                                expectedDirection = CandyDirection.Left;
+                                hintDirection = CandyDirection.Left;
                             }
                             break;
                         case 1:
                             {
-                                levelName = "2x1";
-                                levelKey = "3x3";
-                                levelDir = CandyDirection.Left;
-                                levelDir2 = CandyDirection.Top;
+                                hintTile = "2x1";
+                                expectedTile = "3x3";
+                                expectedDirection = CandyDirection.Left;
+                                hintDirection = CandyDirection.Top;
                             }
                             break;
                         case 2:
                             {
-                                levelName = "1x0";
-                                levelKey = "2x1";
-                                levelDir = CandyDirection.Top;
-                                levelDir2 = CandyDirection.Bottom;
+                                hintTile = "1x0";
+                                expectedTile = "2x1";
+                                expectedDirection = CandyDirection.Top;
+                                hintDirection = CandyDirection.Bottom;
                             }
                             break;
                         case 3:
                             {
-                                levelName = "2x4";
-                                levelKey = "1x0";
-                                levelDir = CandyDirection.Bottom;
-                                levelDir2 = CandyDirection.Top;
+                                hintTile = "2x4";
+                                expectedTile = "1x0";
+                                expectedDirection = CandyDirection.Bottom;
+                                hintDirection = CandyDirection.Top;
                             }
                             break;
                         case 4:
                             {
-                                levelName = "0x4";
-                                levelKey = "2x4";
-                                levelDir = CandyDirection.Top;
-                                levelDir2 = CandyDirection.Top;
+                                hintTile = "0x4";
+                                expectedTile = "2x4";
+                                expectedDirection = CandyDirection.Top;
+                                hintDirection = CandyDirection.Top;
                             }
                             break;
                     }
                     break;
                 case 30:
                     isTutorLevel = true;
-                    switch (tutorial_count)
+                    switch (_tutorialStep)
                     {
                         case 0:
                             {
-                                levelName = "2x5";
-                                levelKey = "2x5";
-                                levelDir = CandyDirection.Top;
-                                levelDir2 = CandyDirection.Top;
+                                hintTile = "2x5";
+                                expectedTile = "2x5";
+                                expectedDirection = CandyDirection.Top;
+                                hintDirection = CandyDirection.Top;
                             }
                             break;
                         case 1:
                             {
-                                levelName = "0x3";
-                                levelKey = "2x5";
-                                levelDir = CandyDirection.Top;
-                                levelDir2 = CandyDirection.Right;
+                                hintTile = "0x3";
+                                expectedTile = "2x5";
+                                expectedDirection = CandyDirection.Top;
+                                hintDirection = CandyDirection.Right;
                             }
                             break;
                         case 2:
                             {
-                                levelName = "0x0";
-                                levelKey = "0x3";
-                                levelDir = CandyDirection.Right;
-                                levelDir2 = CandyDirection.Right;
+                                hintTile = "0x0";
+                                expectedTile = "0x3";
+                                expectedDirection = CandyDirection.Right;
+                                hintDirection = CandyDirection.Right;
                             }
                             break;
                         case 3:
                             {
-                                levelName = "3x0";
-                                levelKey = "0x0";
-                                levelDir = CandyDirection.Right;
-                                levelDir2 = CandyDirection.Bottom;
+                                hintTile = "3x0";
+                                expectedTile = "0x0";
+                                expectedDirection = CandyDirection.Right;
+                                hintDirection = CandyDirection.Bottom;
                             }
                             break;
                         case 4:
                             {
-                                levelName = "0x1";
-                                levelKey = "3x0";
-                                levelDir = CandyDirection.Bottom;
-                                levelDir2 = CandyDirection.Right;
+                                hintTile = "0x1";
+                                expectedTile = "3x0";
+                                expectedDirection = CandyDirection.Bottom;
+                                hintDirection = CandyDirection.Right;
                             }
                             break;
                         case 5:
                             {
-                                levelName = "0x2";
-                                levelKey = "0x1";
-                                levelDir = CandyDirection.Right;
-                                levelDir2 = CandyDirection.Right;
+                                hintTile = "0x2";
+                                expectedTile = "0x1";
+                                expectedDirection = CandyDirection.Right;
+                                hintDirection = CandyDirection.Right;
                             }
                             break;
                     }
@@ -563,21 +563,21 @@ namespace Assets.Game.Scenes.Play
 
             if (isTutorLevel)
             {
-                // A wrong tile or direction rejects the move and keeps tutorial_count, so the same
+                // A wrong tile or direction rejects the move and keeps _tutorialStep, so the same
                 // hint stays shown. Tiles are matched by GameObject name, such as "0x4".
-                if (levelDir2 != null && (selectedTile.name != levelKey || direction != levelDir))
+                if (hintDirection != null && (selectedTile.name != expectedTile || direction != expectedDirection))
                 {
-                    Debug.Log(selectedTile.name + " != " + levelKey + " || " + direction + " != " + levelDir);
+                    Debug.Log(selectedTile.name + " != " + expectedTile + " || " + direction + " != " + expectedDirection);
                     route = null;
                 }
                 else
                 {
                     // Past the last row every value stays null, so any move is accepted and the
                     // finger is hidden.
-                    if (levelName != null && levelDir2 != null)
+                    if (hintTile != null && hintDirection != null)
                     {
-                        TutorialFinger.Set(levelName, levelDir2.Value);
-                        tutorial_count++;
+                        TutorialFinger.Set(hintTile, hintDirection.Value);
+                        _tutorialStep++;
                     }
                     else
                     {
@@ -643,7 +643,7 @@ namespace Assets.Game.Scenes.Play
             // A tutorial replay starts again from the first hint.
             if (GamePrefs.Levels.IsTutorLevel(info.LevelIndex))
             {
-                tutorial_count = 0;
+                _tutorialStep = 0;
                 PrepareFinger();
             }
         }
@@ -663,8 +663,6 @@ namespace Assets.Game.Scenes.Play
         }
 
 
-
-        #region UsedCode
 
         //Сделан для запуска игры из главного меню (выбор по левелу из префс)
         public void OnStartGame(bool showAds = true)
@@ -700,40 +698,40 @@ namespace Assets.Game.Scenes.Play
 
         /// <summary>
         /// Places the first tutorial hint by feeding row 0 of ShowFinger with its own tile and
-        /// direction, which moves tutorial_count to 1. These names and directions must match row 0
+        /// direction, which moves _tutorialStep to 1. These names and directions must match row 0
         /// of the table for each level. Levels without a tutorial hide the finger.
         /// </summary>
         public void PrepareFinger()
         {
-            string levelName = null;
-            CandyDirection? levelDir = null;
+            string hintTile = null;
+            CandyDirection? hintDirection = null;
 
-            tutorial_count = 0;
+            _tutorialStep = 0;
 
             switch (GamePrefs.Levels.SelectedLevel)
             {
                 case 0:
                     {
-                        levelName = "0x4";
-                        levelDir = CandyDirection.Top;
+                        hintTile = "0x4";
+                        hintDirection = CandyDirection.Top;
                     }
                     break;
                 case 5:
                     {
-                        levelName = "2x5";
-                        levelDir = CandyDirection.Top;
+                        hintTile = "2x5";
+                        hintDirection = CandyDirection.Top;
                     }
                     break;
                 case 15:
                     {
-                        levelName = "3x3";
-                        levelDir = CandyDirection.Left;
+                        hintTile = "3x3";
+                        hintDirection = CandyDirection.Left;
                     }
                     break;
                 case 30:
                     {
-                        levelName = "2x5";
-                        levelDir = CandyDirection.Top;
+                        hintTile = "2x5";
+                        hintDirection = CandyDirection.Top;
                     }
                     break;
 
@@ -747,12 +745,12 @@ namespace Assets.Game.Scenes.Play
                     }
             }
 
-            if (levelDir != null)
+            if (hintDirection != null)
             {
                 TutorialFinger.gameObject.SetActive(true);
-                // GameObject.Find needs an active object named levelName; without one,
+                // GameObject.Find needs an active object named hintTile; without one,
                 // GetComponent is called on null and throws.
-                ShowFinger(UnityEngine.GameObject.Find(levelName).GetComponent<PlaygroundTile>(), (CandyDirection)levelDir, null);
+                ShowFinger(UnityEngine.GameObject.Find(hintTile).GetComponent<PlaygroundTile>(), hintDirection.Value, null);
             }
             else
             {
@@ -894,8 +892,6 @@ namespace Assets.Game.Scenes.Play
                 ShowFrame<WinFrame>().SetStars(levelIndex, starsCount);
             }
         }
-
-        #endregion
 
         public void RefreshQuestIcon()
         {

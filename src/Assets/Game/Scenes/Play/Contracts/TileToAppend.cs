@@ -11,6 +11,6 @@ namespace Assets.Game.Scenes.Play.Contracts
 	{
 		public TileInfo Info;
 		public CandyInfo Candy;
-		public Transform Lable;
+		public Transform Label;
 	}
 }

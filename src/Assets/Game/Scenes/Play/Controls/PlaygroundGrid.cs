@@ -86,17 +86,17 @@ namespace Assets.Game.Scenes.Play.Controls
             // this one.
             if (GamePrefs.Levels.CurrentState != null && Level.Number != GamePrefs.Levels.CurrentState.LevelSeed)
                 return; // if player exit game from other level.
-            var leveMap = new CandyType[Tiles.GetLength(0), Tiles.GetLength(1)];
-            for (int x = 0; x < leveMap.GetLength(0); x++)
-                for (int y = 0; y < leveMap.GetLength(1); y++)
+            var candyTypes = new CandyType[Tiles.GetLength(0), Tiles.GetLength(1)];
+            for (int x = 0; x < candyTypes.GetLength(0); x++)
+                for (int y = 0; y < candyTypes.GetLength(1); y++)
                 {
                     // Each cell is stored by candy type only. Routes are rebuilt from the moves
                     // when the state is loaded.
-                    leveMap[x, y] = Tiles[x, y].Candy.Type;
+                    candyTypes[x, y] = Tiles[x, y].Candy.Type;
                 }
             var saveInfo = new SaveInfo
             {
-                CandyTypes = leveMap,
+                CandyTypes = candyTypes,
                 LevelSeed = Level.Number,
                 Moves = this._moves.ToList(),
                 WorldType = WorldTypes.Candies
@@ -169,14 +169,14 @@ namespace Assets.Game.Scenes.Play.Controls
             // Seeded with the selected level, so the same level always gets the same candy
             // sequence.
             var rnd = new Random(GamePrefs.Levels.SelectedLevel);
-            var levelsPerType = MathHelper.ExpandNumber(ArcadeLimit, 3, 7).OrderByDescending(a => rnd.Next()).First();
-            List<int> tPerType = (from n in levelsPerType orderby rnd.Next() select n).ToList();
+            var partition = MathHelper.ExpandNumber(ArcadeLimit, 3, 7).OrderByDescending(a => rnd.Next()).First();
+            List<int> countsPerType = (from n in partition orderby rnd.Next() select n).ToList();
             // Types cycle in the range 2 to 8 and wrap back to 2 after 8.
             byte type = (byte)rnd.Next((int)CandyType.Min, (int)CandyType.Max);
-            foreach (int count in tPerType)
+            foreach (int count in countsPerType)
             {
-                var cInfo = new CandyInfo { Type = (CandyType)type };
-                for (int i = 0; i < count; i++) this.TilesToAppend.Add(new TileToAppend { Candy = cInfo });
+                var candyInfo = new CandyInfo { Type = (CandyType)type };
+                for (int i = 0; i < count; i++) this.TilesToAppend.Add(new TileToAppend { Candy = candyInfo });
                 type++; if (type > (byte)CandyType.Max) type = (byte)CandyType.Min;
             }
             // The initial batch is labelled first. The second call places it and labels the next
@@ -192,10 +192,10 @@ namespace Assets.Game.Scenes.Play.Controls
             
             // Labelled tiles are last call's pending candies. They become real candies now, but
             // only on cells that are still field.
-            var destroyedTiles = TilesToAppend.Where(t => t.Lable != null).ToArray();
-            foreach (var item in destroyedTiles)
+            var labelledTiles = TilesToAppend.Where(t => t.Label != null).ToArray();
+            foreach (var item in labelledTiles)
             {
-                UnityEngine.Object.Destroy(item.Lable.gameObject);
+                UnityEngine.Object.Destroy(item.Label.gameObject);
                 if (GetTile(item.Info).Candy.Type == CandyType.Field)
                 {
                     TilesToAppend.Remove(item);
@@ -204,7 +204,7 @@ namespace Assets.Game.Scenes.Play.Controls
                     if (tilesForPop.Length > 0) //if appended candy will pop some candies
                         FrameEventSystem.Animation.AddAnimation(this.PopAnimation.SetTilesToPop(tilesForPop), this);
                 }
-                else item.Lable = null; //if we want to replace system candy, try for obscure place
+                else item.Label = null; //if we want to replace system candy, try for obscure place
             }
             // When the queue runs out, enough candies are added to bring each type on the board up
             // to three, so that each type can still be matched.
@@ -238,7 +238,7 @@ namespace Assets.Game.Scenes.Play.Controls
                 // The label marks the cell as pending; the next AppendTiles call places the candy
                 // there.
                 item.Info = tile.Info;
-                item.Lable = tf;
+                item.Label = tf;
             }
         }
 

@@ -193,9 +193,9 @@ public class PlaygroundTile : CachedBehaviour
             // Each colour channel greater than zero sets one bit, r first, so the type is a value
             // from 0 to 7.
             var bits = new BitArray(new[] { color.r > 0, color.g > 0, color.b > 0, false, false, false, false, false});
-            var _byte = new byte[1];
-            bits.CopyTo(_byte, 0);
-            Candy.Type = (CandyType)_byte[0];
+            var bytes = new byte[1];
+            bits.CopyTo(bytes, 0);
+            Candy.Type = (CandyType)bytes[0];
         }
     }
 

@@ -8,17 +8,17 @@ namespace Assets.Game.Scenes.Play.Controls
 public class QuestButtonScript : CachedBehaviour
 {
     private DateTime _prevCheckTime;
-    private int NextSecond = 15;
+    private int _nextCheckSeconds = 15;
     private static System.Random rnd = new System.Random();
     public void Update()
     {
         // Checks at random intervals of 15 to 29 seconds. This keeps the pulse from playing every
         // frame.
-        if ((DateTime.Now - _prevCheckTime).TotalSeconds < NextSecond) return;
+        if ((DateTime.Now - _prevCheckTime).TotalSeconds < _nextCheckSeconds) return;
         if (GamePrefs.Quest.HasRewardedQuests)
             this.PlayHasQuests();
         _prevCheckTime = DateTime.Now;
-        NextSecond = rnd.Next(15, 30);
+        _nextCheckSeconds = rnd.Next(15, 30);
     }
 
     public void PlayHasQuests()

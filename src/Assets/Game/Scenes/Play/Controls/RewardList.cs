@@ -32,10 +32,10 @@ public class RewardList : CachedBehaviour
         const float Xstep = 85;
         // The row is centred around zero with an 85 step. For example, three rewards start at
         // -127.5 + 21.25 = -106.25.
-        var X = Xstep * Math.Min(4, rewards.Count) / 2f * -1 + Xstep / 4;
+        var startX = Xstep * Math.Min(4, rewards.Count) / 2f * -1 + Xstep / 4;
         for (int i = 0; i < Math.Min(4, rewards.Count); i++)
         {
-            this._items[i].SetXPosition(X + Xstep * i);
+            this._items[i].SetXPosition(startX + Xstep * i);
             this._items[i].SetReward(rewards[i].ToSprite(), rewards[i].Count);
         }
     }

@@ -137,10 +137,10 @@ namespace Assets.Game.Scenes.Play.SubFrames
             Cache.FromText("Buy0Button/Coins/Count").text = _button0Price.ToString();
             Cache.FromText("Buy1Button/Coins/Count").text = _button1Price.ToString();
 
-            SetButtonEnabled("Buy0Button/Resource/Count", _button0Disabled);
-            SetButtonEnabled("Buy0Button/Coins/Count", _button0Disabled);
-            SetButtonEnabled("Buy1Button/Resource/Count", _button1Disabled);
-            SetButtonEnabled("Buy1Button/Coins/Count", _button1Disabled);
+            SetCountTextColors("Buy0Button/Resource/Count", _button0Disabled);
+            SetCountTextColors("Buy0Button/Coins/Count", _button0Disabled);
+            SetCountTextColors("Buy1Button/Resource/Count", _button1Disabled);
+            SetCountTextColors("Buy1Button/Coins/Count", _button1Disabled);
             switch (type)
             {
                 case RewardType.HealthPotion:
@@ -173,10 +173,10 @@ namespace Assets.Game.Scenes.Play.SubFrames
         }
 
         /// <summary>
-        /// Despite the name, this only recolours text and outline; greyed when disabled, purple
-        /// with a half-transparent outline when enabled.
+        /// Recolours text and outline; greyed when disabled, purple with a half-transparent outline
+        /// when enabled.
         /// </summary>
-        private void SetButtonEnabled(string path, bool disabled)
+        private void SetCountTextColors(string path, bool disabled)
         {
             if (disabled)
             {

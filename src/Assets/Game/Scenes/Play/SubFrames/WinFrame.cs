@@ -11,12 +11,12 @@ namespace Assets.Game.Scenes.Play.SubFrames
     /// </summary>
     public class WinFrame : FrameBase
     {
-        private const int MsOffset = 750;
         /// <summary>
         /// Delay between star reveals in milliseconds.
         /// </summary>
+        private const int StarIntervalMs = 750;
         private DateTime _prevTime = DateTime.Now;
-        private bool _begin;
+        private bool _isRevealing;
         private int _starsCount;
         private int _currentStarsCount;
         private bool _isScaled;
@@ -33,7 +33,7 @@ namespace Assets.Game.Scenes.Play.SubFrames
 
         public override void Refresh()
         {
-            _begin = false;
+            _isRevealing = false;
             Cache.FromTransform("ParticleTop/Star_0").gameObject.SetActive(false);
             Cache.FromTransform("ParticleTop/Star_1").gameObject.SetActive(false);
             Cache.FromTransform("ParticleTop/Star_2").gameObject.SetActive(false);
@@ -76,17 +76,17 @@ namespace Assets.Game.Scenes.Play.SubFrames
             _starsCount = count;
             // The start is backdated by one full interval, so the first star appears on the next
             // Update without waiting.
-            _prevTime = DateTime.Now.AddMilliseconds(-MsOffset);
-            _begin = true;
+            _prevTime = DateTime.Now.AddMilliseconds(-StarIntervalMs);
+            _isRevealing = true;
         }
 
         private void Update()
         {
-            if (!_begin)
+            if (!_isRevealing)
             {
                 return;
             }
-            if ((DateTime.Now - _prevTime).TotalMilliseconds < MsOffset)
+            if ((DateTime.Now - _prevTime).TotalMilliseconds < StarIntervalMs)
             {
                 return;
             }
@@ -107,7 +107,7 @@ namespace Assets.Game.Scenes.Play.SubFrames
             // The animation stops after count steps; a count of 0 still shows the first star once.
             if (_currentStarsCount >= _starsCount)
             {
-                _begin = false;
+                _isRevealing = false;
             }
             _prevTime = DateTime.Now;
         }

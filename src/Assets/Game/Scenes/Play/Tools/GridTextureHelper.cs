@@ -45,8 +45,8 @@ namespace Assets.Game.Scenes.Play.Tools
             _sprites.Clear();
             _rotatedSprites.Clear();
             var sprites = Resources.LoadAll<Sprite>("Scenes/Play/Grid/Field/Field");
-            var enviroments = new List<SpriteRotate>();
-            var enviroments2 = new List<SpriteRotate>();
+            var trees = new List<SpriteRotate>();
+            var trees2x2 = new List<SpriteRotate>();
             foreach (var sprite in sprites)
             {
                 // Env sprites are only added to the tree lists, never to the name lookup.
@@ -58,11 +58,11 @@ namespace Assets.Game.Scenes.Play.Tools
                         case "Env13":
                         case "Env14":
                         case "Env15":
-                            enviroments2.Add(new SpriteRotate() { Sprite = sprite });
+                            trees2x2.Add(new SpriteRotate() { Sprite = sprite });
                             break;
 
                         default:
-                            enviroments.Add(new SpriteRotate() { Sprite = sprite });
+                            trees.Add(new SpriteRotate() { Sprite = sprite });
                             break;
                     }
 
@@ -70,21 +70,21 @@ namespace Assets.Game.Scenes.Play.Tools
                 }
                 _sprites.Add(sprite.name, sprite);
             }
-            var c = enviroments2.Count;
+            var count = trees2x2.Count;
             // Each decoration is added a second time flipped by 180 on Y, which doubles the list.
             // The count is taken first so the loop stops before the new entries.
-            for (var i = 0; i < c; i++)
+            for (var i = 0; i < count; i++)
             {
-                enviroments2.Add(new SpriteRotate() { Sprite = enviroments2[i].Sprite, RotateY = 180 });
+                trees2x2.Add(new SpriteRotate() { Sprite = trees2x2[i].Sprite, RotateY = 180 });
             }
-            c = enviroments.Count;
-            for (var i = 0; i < c; i++)
+            count = trees.Count;
+            for (var i = 0; i < count; i++)
             {
-                enviroments.Add(new SpriteRotate() { Sprite = enviroments[i].Sprite, RotateY = 180 });
+                trees.Add(new SpriteRotate() { Sprite = trees[i].Sprite, RotateY = 180 });
             }
             // EnviromentsTree2x2 gets Env12–Env15, and EnviromentsTree gets the other Env sprites.
-            _enviroments = enviroments.ToArray();
-            _enviromentTree2x2 = enviroments2.ToArray();
+            _enviroments = trees.ToArray();
+            _enviromentTree2x2 = trees2x2.ToArray();
 
             // Left-side pieces have no sprites of their own; they reuse the right-side sprite and
             // are marked for a 180 rotation.
