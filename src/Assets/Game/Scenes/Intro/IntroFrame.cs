@@ -62,14 +62,14 @@ namespace Assets.Game.Scenes.Intro
             // children with the same type make ToDictionary throw.
             if (this._tothems == null)
             {
-                var lst = new List<TothemInfo>();
+                var tothems = new List<TothemInfo>();
 
                 foreach (Transform child in this.Road.content.FindChild("Tothems"))
                 {
                     var tothem = child.GetComponent<TothemInfo>();
-                    lst.Add(tothem);
+                    tothems.Add(tothem);
                 }
-                this._tothems = lst.OrderBy(p => p.TothemType).ToDictionary(p => p.TothemType, p => p);
+                this._tothems = tothems.OrderBy(p => p.TothemType).ToDictionary(p => p.TothemType, p => p);
             }
 
             if (_list == null)
@@ -366,11 +366,11 @@ namespace Assets.Game.Scenes.Intro
             yield return new WaitForEndOfFrame();
 
             var range = LevelRange.FromTothem(tothem.TothemType);
-            var idx = GamePrefs.Levels.SelectedLevel - range.LevelFrom;
+            var row = GamePrefs.Levels.SelectedLevel - range.LevelFrom;
 
             // Scrolls so the selected row is near the top: the 4th level of a range with 80-unit
             // rows gives y = 3*80+100 = 340.
-            this._list.Rectangle.anchoredPosition = new Vector2(this._list.Rectangle.anchoredPosition.x, idx*this.LevelItemPrefab.sizeDelta.y + 100);
+            this._list.Rectangle.anchoredPosition = new Vector2(this._list.Rectangle.anchoredPosition.x, row*this.LevelItemPrefab.sizeDelta.y + 100);
         }
 
         private IEnumerator AlignTothemSelector(TothemInfo tothem)

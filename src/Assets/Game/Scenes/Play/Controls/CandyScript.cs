@@ -24,12 +24,12 @@ namespace Assets.Game.Scenes.Play.Controls
         private static CandyScript _selectedCandy = null;
         private static Material _defaultMaterial = null;
 
-        private int _defaultMsTimeout = 150;
+        private int _updateIntervalMs = 150;
 
         private BoneAnimation _boneAnimation = null;
         private DateTime _nextActionTime;
         private string _loopAnimationName = null;
-        private DateTime _defaultPreviousTime;
+        private DateTime _lastUpdateTime;
         private DateTime _prevLoopTime;
 
         public void Update()
@@ -42,10 +42,10 @@ namespace Assets.Game.Scenes.Play.Controls
             var now = DateTime.Now;
 
             // Runs the logic at most once every 150 ms, not every frame.
-            if ((now - _defaultPreviousTime).TotalMilliseconds < _defaultMsTimeout)
+            if ((now - _lastUpdateTime).TotalMilliseconds < _updateIntervalMs)
                 return;
 
-            _defaultPreviousTime = now;
+            _lastUpdateTime = now;
 
             if (_boneAnimation == null)
                 return;
